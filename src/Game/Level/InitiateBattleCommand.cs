@@ -1,0 +1,28 @@
+using strange.extensions.command.impl;
+
+namespace Arithmagic.Game.Level
+{
+    /// <summary>
+    /// Command responsible for setting up the battle to begin after the tutorial screen is read
+    /// </summary>
+    public class InitiateBattleCommand : Command
+    {
+        #region Injected Properties
+
+        [Inject]
+        public EncounterResumeSignal encounterResumeSignal { get; set; }
+
+        #endregion Injected Properties
+
+        #region Methods
+
+        public override void Execute()
+        {
+            // Waits 2 seconds before resuming. GameManager is the scheduler, so the delay does not
+            // depend on this command object living on.
+            GameManager.Instance.Schedule(2f, () => { this.encounterResumeSignal.Dispatch(); });
+        }
+
+        #endregion Methods
+    }
+}

@@ -1,0 +1,30 @@
+using System.Collections.Generic;
+
+namespace Arithmagic.Game.Model
+{
+    public class StackingEquationShieldVisualizerFactory : IShieldVisualizerFactory
+    {
+        private readonly EquationPathFinder pathFinder;
+
+        public StackingEquationShieldVisualizerFactory(EquationPathFinder pathFinder)
+        {
+            this.pathFinder = pathFinder;
+        }
+
+        public IShieldVisualizer Create(int value)
+        {
+            // Every shield requests paths with the same serial value of 1.
+            var serialVar = 1;
+            var generatedPaths = new List<IEnumerable<IEquationElement>>(pathFinder.GeneratePathsFor(value, serialVar));
+            var elements = new List<IEquationElement>();
+            for (var i = 0; i < generatedPaths.Count; i++)
+            {
+                // Path segments are concatenated in the order the path finder returned them.
+                elements.AddRange(generatedPaths[i]);
+            }
+
+            var equation = new Equation(elements);
+            return new StackingEquationShieldVisualizer(value, equation);
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using Arithmagic.Common.Signals;
+using strange.extensions.command.impl;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace Arithmagic
+{
+    /// <summary>
+    /// Relays into ShowSettingsSignal so that listeners on it open the settings.
+    /// </summary>
+    public class ShowSettingsCommand : Command 
+    {
+        public ShowSettingsCommand()
+        { }
+
+        [Inject]
+        public ShowSettingsSignal showSettingsSignal { get; set; }
+
+        public override void Execute()
+        {
+            showSettingsSignal.Dispatch();
+        }
+	}
+}

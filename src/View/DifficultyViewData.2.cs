@@ -1,0 +1,10 @@
+namespace Arithmagic.View
+{
+	/// <summary>
+	/// Carries the difficulties a picker offers.
+	/// </summary>
+	public class DifficultyViewData
+	{
+		public GameDifficulty[] PickableDifficulties { get; set; }
+	}
+}

@@ -1,5 +1,4 @@
 using Arithmagic.Game.Level.View;
-using Arithmagic.Tutorial;
 using UnityEngine;
 
 namespace Arithmagic

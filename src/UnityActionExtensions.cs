@@ -13,6 +13,11 @@ public static class UnityActionExtensions
             action();
         }
     }
+
+    public static void SafeInvoke(this System.Action action)
+    {
+        action?.Invoke();
+    }
 }
 
 /// <summary>

@@ -90,7 +90,7 @@ namespace Arithmagic.Data
         private BehaviourConfiguration Attack(RandomValue frequency, RandomValue strength)
         {
             // The attack factor is fixed at 1, and the next trigger is a fixed zero range.
-            return new BehaviourConfiguration(frequency, new AttackBehaviour(factor: 1, randomValue: strength, nextTrigger: FixedRange(0, 0)));
+            return new BehaviourConfiguration(frequency, new AttackBehaviour(weight: 1, attackPower: strength, criticalHitDamageBonus: FixedRange(0, 0)));
         }
 
         private RandomValue Seconds(float min, float max)

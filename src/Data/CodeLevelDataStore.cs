@@ -81,7 +81,7 @@ namespace Arithmagic.Data
             return new Encounter(CreateEncounterReference(), waves);
         }
 
-        protected GameLevel CreateLevel(string[] encounters, string[] spellCastModes, bool autoSpawn, GameLevelScriptLine[] script = null)
+        protected GameLevel CreateLevel(string[] encounters, string[] spellCastModes, bool autoSpawn, params GameLevelScriptLine[] script)
         {
             return new GameLevel(CreateLevelReference(), levelOrder++, encounters, spellCastModes, autoSpawn, difficulty, script);
         }

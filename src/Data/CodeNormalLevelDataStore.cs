@@ -1,5 +1,4 @@
 using Arithmagic.Data.Models;
-using Opencoding.Shared;
 using System.Linq;
 
 namespace Arithmagic.Data

@@ -3,6 +3,8 @@ namespace Arithmagic.Data
     using Arithmagic.Data.Models;
     using Arithmagic.Data.Serialization;
     using Arithmagic.Game.Model;
+    using ManaPool = Arithmagic.Data.Models.ManaPool;
+    using Spell = Arithmagic.Data.Models.Spell;
     using System;
     using System.Collections.Generic;
 

@@ -23,7 +23,7 @@ namespace Arithmagic.Game
                 return;
             }
             
-            counter.Add();
+            counter.Add(1);
         }
     }
 }

@@ -1,5 +1,4 @@
 using Arithmagic.Game.Common;
-using Arithmagic.Game.Data;
 using Arithmagic.Game.Model;
 using strange.extensions.command.impl;
 using UnityEngine;

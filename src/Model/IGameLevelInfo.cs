@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Arithmagic.Data;
 using Arithmagic.Data.Models;
-using Arithmagic.Game.Level.Model;
 
 namespace Arithmagic.Model
 {

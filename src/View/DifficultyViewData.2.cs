@@ -3,7 +3,7 @@ namespace Arithmagic.View
 	/// <summary>
 	/// Carries the difficulties a picker offers.
 	/// </summary>
-	public class DifficultyViewData
+	public partial class DifficultyViewData
 	{
 		public GameDifficulty[] PickableDifficulties { get; set; }
 	}

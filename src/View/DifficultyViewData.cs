@@ -5,7 +5,7 @@ namespace Arithmagic.View
     /// <summary>
     /// Options feed the difficulty toggle, and CurrentlySelected is an index into them.
     /// </summary>
-    public class DifficultyViewData
+    public partial class DifficultyViewData
     {
         public readonly int CurrentlySelected;
         public readonly List<string> Options;

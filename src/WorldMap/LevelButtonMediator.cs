@@ -1,8 +1,6 @@
 using Arithmagic.Data;
 using Arithmagic.Data.Models;
 using strange.extensions.mediation.impl;
-using Ralvirel;
-using Ralvirel.Achievements;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

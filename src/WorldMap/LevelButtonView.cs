@@ -1,4 +1,3 @@
-using Arithmagic.Audio;
 using Arithmagic.Common;
 using Arithmagic.Common.Signals;
 using Arithmagic.View;
@@ -53,7 +52,7 @@ namespace Arithmagic.WorldMap
             levelAnimator.SetBool(LAST_UNLOCKED_BOOL, levelViewData.LastUnlocked);
             // The tween is created before the scale is set, so later changes animate while this
             // first one is immediate.
-            scaleTween = new SingleTween(gameObject, val => { transform.localScale = Vector3.one * val; }, duration: scaleTweenDuration);
+            scaleTween = new SingleTween(gameObject, val => { transform.localScale = Vector3.one * val; }, tweenTime: scaleTweenDuration);
             //I want to do this immediately
             transform.localScale = levelViewData.Visible ? Vector3.one : Vector3.zero;
 

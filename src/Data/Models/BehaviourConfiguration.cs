@@ -20,7 +20,7 @@ namespace Arithmagic.Data.Models
             this.Behaviours = new Behaviour[] { behaviour };
         }
 
-        public BehaviourConfiguration(RandomValue secondsBetweenAttacks, Behaviour[] behaviours)
+        public BehaviourConfiguration(RandomValue secondsBetweenAttacks, params Behaviour[] behaviours)
         {
             this.SecondsBetweenActions = secondsBetweenAttacks;
             this.Behaviours = behaviours;

@@ -66,7 +66,7 @@ namespace Arithmagic.Data.Models
 
         public GameLevelScriptLine() { }
 
-        public GameLevelScriptLine(string signal, GameLevelScriptAction[] actions)
+        public GameLevelScriptLine(string signal, params GameLevelScriptAction[] actions)
         {
             Signal = signal;
             Actions = actions;

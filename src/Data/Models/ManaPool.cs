@@ -17,7 +17,7 @@ namespace Arithmagic.Data.Models
 
         public ManaPool() { }
 
-        public ManaPool(string reference, int maximumSpells, SpellChance[] spellChances, RiggedSpell[] riggedSpells=null)
+        public ManaPool(string reference, int maximumSpells, SpellChance[] spellChances, params RiggedSpell[] riggedSpells)
         {
             Reference = reference;
             MaximumSpells = maximumSpells;

@@ -27,7 +27,7 @@ namespace Arithmagic.Data.Models
 		/// Parsed on every access through OperatorExtensions, so a bad operator string fails here
 		/// rather than when the data loads.
 		/// </summary>
-		public BRATETEC.Operator OperatorEnum { get { return Arithmagic.Common.OperatorExtensions.Parse(Operator); } }
+		public BRATETEC.Operator OperatorEnum { get { return OperatorExtensions.Parse(Operator); } }
 
         public IRandomValueGetter Getter(IRandomValueGenerator random)
         {

@@ -171,7 +171,7 @@ namespace Arithmagic.Game.Level
         /// </summary>
         private bool CheckIfEasyModeCompleteFirstTime()
         {
-            if (playerSettings.GetEnum<GameDifficulty>(SettingKey.GameDifficulty) != GameDifficulty.Easy)
+            if (playerSettings.GetEnum<GameDifficulty>(SettingKey.GameDifficulty) != GameDifficulty.Relax)
             {
                 return false;
             }
@@ -193,7 +193,7 @@ namespace Arithmagic.Game.Level
         /// </summary>
         private bool CheckIfFullGameCompleteFirstTime()
         {
-            if (playerSettings.GetEnum<GameDifficulty>(SettingKey.GameDifficulty) == GameDifficulty.Easy)
+            if (playerSettings.GetEnum<GameDifficulty>(SettingKey.GameDifficulty) == GameDifficulty.Relax)
             {
                 return false;
             }

@@ -50,7 +50,7 @@ namespace Arithmagic.Game.Model
             var id = lastEntityId++;
             // Easy difficulty always gives the player a single hit point, ignoring owned health.
             var numShields = 1;
-            if (settingsData.GetEnum<GameDifficulty>(SettingKey.GameDifficulty) != GameDifficulty.Easy)
+            if (settingsData.GetEnum<GameDifficulty>(SettingKey.GameDifficulty) != GameDifficulty.Relax)
             {
                 numShields = playerOwnedData.GetOrCreate(OwnableType.PlayerAttribute, OwnableReference.Health).Quantity;
             }

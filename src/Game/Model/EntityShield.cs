@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Arithmagic.Extensions;
 
 namespace Arithmagic.Game.Model
 {

@@ -1,8 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Arithmagic.BRATETEC;
-using Arithmagic.BRATETEC.Extensions;
+using BRATETEC;
 
 namespace Arithmagic.Game.Model
 {

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Arithmagic.Common;
 using Arithmagic.Data.Models;
-using Arithmagic.Extensions;
-using Arithmagic.BRATETEC;
-using Arithmagic.BRATETEC.Extensions;
+using BRATETEC;
 
 namespace Arithmagic.Game.Model
 {

@@ -1,8 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
-using Arithmagic.Extensions;
-using Arithmagic.BRATETEC;
-using Arithmagic.BRATETEC.Extensions;
+using Arithmagic.Common;
+using BRATETEC;
 
 namespace Arithmagic.Game.Model
 {

@@ -3,8 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Arithmagic.Common;
 using Arithmagic.Data;
-using Arithmagic.Extensions;
-using Arithmagic.BRATETEC;
+using BRATETEC;
 
 namespace Arithmagic.Game.Model
 {

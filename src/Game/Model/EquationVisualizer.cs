@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using Arithmagic.Extensions;
-using Arithmagic.BRATETEC;
-using Arithmagic.BRATETEC.Extensions;
+using BRATETEC;
 
 namespace Arithmagic.Game.Model
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Arithmagic.Data.Models;
-using Arithmagic.EventSystem;
 
 namespace Arithmagic.Game.Model
 {

@@ -1,6 +1,5 @@
 using Arithmagic.Data.Models;
 using Arithmagic.Common;
-using Arithmagic.EventSystem;
 using Arithmagic.Data;
 using Arithmagic.Model;
 

@@ -1,4 +1,4 @@
-using Arithmagic.BRATETEC;
+using BRATETEC;
 
 namespace Arithmagic.Game.Model
 {

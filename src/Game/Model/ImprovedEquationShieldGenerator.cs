@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Arithmagic.Data;
-using Arithmagic.BRATETEC;
+using BRATETEC;
 
 namespace Arithmagic.Game.Model
 {

@@ -1,6 +1,5 @@
 using System;
-using Arithmagic.BRATETEC;
-using Arithmagic.BRATETEC.Extensions;
+using BRATETEC;
 
 namespace Arithmagic.Game.Model
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Arithmagic.Data;
 using Arithmagic.Data.Models;
-using Opencoding.Shared;
 
 namespace Arithmagic.Game.Model
 {

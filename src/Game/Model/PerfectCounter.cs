@@ -1,4 +1,3 @@
-using Opencoding.Shared;
 using Arithmagic.Data;
 using Arithmagic.Game.Level.Model;
 

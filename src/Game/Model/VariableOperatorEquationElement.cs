@@ -1,5 +1,5 @@
 using System;
-using Arithmagic.BRATETEC;
+using BRATETEC;
 
 namespace Arithmagic.Game.Model
 {

@@ -93,7 +93,7 @@ namespace Arithmagic.Game.View{
         /// </summary>
         private void CastSpell(ISpell spell, SpellConsumeReason reason) {
 			// Cast spells only on drop onto character (i.e. dropped), not manapool destroys etc. (for "remove" animation)
-			if (view.IsPlayer && (reason == SpellConsumeReason.Dropped)) {
+			if (view.IsPlayer && (reason == SpellConsumeReason.Cast)) {
 				view.CastSpell(spell);
 			}
         }

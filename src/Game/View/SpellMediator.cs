@@ -1,6 +1,5 @@
 using Arithmagic.Game.Common;
 using Arithmagic.Game.Model;
-using Arithmagic.Game.Operators;
 using strange.extensions.mediation.impl;
 using UnityEngine;
 

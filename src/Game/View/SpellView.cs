@@ -177,7 +177,7 @@ namespace Arithmagic.Game.View
             // here.
             switch (reason)
             {
-                case SpellConsumeReason.Spell:
+                case SpellConsumeReason.Cast:
                     castSound.Toggle(true);
                     break;
             }

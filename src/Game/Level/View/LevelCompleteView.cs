@@ -1,7 +1,6 @@
 using Arithmagic.Common.Signals;
 using UnityEngine;
 using UnityEngine.Serialization;
-using Util;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using Arithmagic.Common;

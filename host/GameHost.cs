@@ -1,0 +1,176 @@
+// The host: it plays the engine's part for the game in src/. It loads scenes through the scene
+// builders, runs frames on the engine stand-in's clock, delivers typed input as the engine's event
+// system would, and prints what the screen shows.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+namespace Host
+{
+    /// <summary>
+    /// Runs the game from its first scene and carries out the typed commands.
+    /// </summary>
+    public class GameHost
+    {
+        private const float FrameTime = 0.02f;
+
+        private readonly TextWriter output;
+
+        public GameHost(TextWriter output)
+        {
+            this.output = output;
+        }
+
+        /// <summary>Starts the game afresh with the first scene, Splash.</summary>
+        public void Start()
+        {
+            Engine.Reset();
+            Engine.SceneLoader = name => Scenes.Load(name, output);
+            UnityEngine.SceneManagement.SceneManager.LoadScene(SceneName.Splash.ToString());
+            Engine.Frame(FrameTime);
+            Engine.Frame(FrameTime);
+        }
+
+        /// <summary>Runs one typed command; false once the game has quit.</summary>
+        public bool Execute(string line)
+        {
+            var words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0) return true;
+            try
+            {
+                switch (words[0])
+                {
+                    case "show":
+                        break;
+                    case "click":
+                        Click(Find(words[1]));
+                        break;
+                    case "drag":
+                        Drag(Find(words[1]), Find(words[2]));
+                        break;
+                    case "slide":
+                        Find(words[1]).GetComponent<Slider>().value = float.Parse(words[2], CultureInfo.InvariantCulture);
+                        break;
+                    case "key":
+                        Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true));
+                        break;
+                    case "wait":
+                        Engine.Advance(float.Parse(words[1], CultureInfo.InvariantCulture));
+                        break;
+                    case "console":
+                        output.WriteLine(Opencoding.CommandHandlerSystem.CommandHandlers.Run(string.Join(" ", words.Skip(1))));
+                        break;
+                    case "quit":
+                        Application.Quit();
+                        break;
+                    default:
+                        output.WriteLine("unknown command: " + words[0]);
+                        return true;
+                }
+            }
+            catch (HostException e)
+            {
+                output.WriteLine(e.Message);
+                return true;
+            }
+            if (words[0] != "show" && !Application.QuitRequested)
+            {
+                Engine.Frame(FrameTime);
+                Engine.Frame(FrameTime);
+            }
+            if (Application.QuitRequested) return false;
+            output.Write(Show());
+            return true;
+        }
+
+        /// <summary>Every active object that shows something, by its path.</summary>
+        public static string Show()
+        {
+            var text = new StringBuilder();
+            text.AppendLine("== " + UnityEngine.SceneManagement.SceneManager.GetActiveScene().name + " ==");
+            foreach (var (path, go) in Walk())
+            {
+                var shown = Describe(go);
+                if (shown != null) text.AppendLine(path + " " + shown);
+            }
+            return text.ToString();
+        }
+
+        private static string Describe(GameObject go)
+        {
+            var parts = new List<string>();
+            foreach (var label in go.GetComponents<Text>().Where(t => t.enabled && t.text.Length > 0))
+                parts.Add("\"" + label.text.Replace("\n", "\\n") + "\"");
+            var button = go.GetComponent<Button>();
+            if (button != null) parts.Add(button.interactable ? "[button]" : "[button, disabled]");
+            var slider = go.GetComponent<Slider>();
+            if (slider != null) parts.Add("[slider " + slider.value.ToString("0.##", CultureInfo.InvariantCulture) + "]");
+            var toggle = go.GetComponent<Toggle>();
+            if (toggle != null) parts.Add(toggle.isOn ? "[toggle on]" : "[toggle off]");
+            return parts.Count == 0 ? null : string.Join(" ", parts);
+        }
+
+        /// <summary>Active objects with their paths; a repeated name among siblings gets #2, #3...</summary>
+        private static IEnumerable<(string, GameObject)> Walk()
+        {
+            return Walk(Engine.Roots.Where(r => r.activeSelf).Select(r => r.transform).ToList(), "");
+        }
+
+        private static IEnumerable<(string, GameObject)> Walk(List<Transform> siblings, string prefix)
+        {
+            var seen = new Dictionary<string, int>();
+            foreach (var t in siblings)
+            {
+                var name = t.gameObject.name;
+                seen[name] = seen.TryGetValue(name, out var n) ? n + 1 : 1;
+                if (!t.gameObject.activeSelf) continue;
+                var path = prefix + name + (seen[name] > 1 ? "#" + seen[name] : "");
+                yield return (path, t.gameObject);
+                var children = new List<Transform>();
+                for (int i = 0; i < t.childCount; i++) children.Add(t.GetChild(i));
+                foreach (var item in Walk(children, path + "/")) yield return item;
+            }
+        }
+
+        private static GameObject Find(string path)
+        {
+            foreach (var (p, go) in Walk())
+                if (p == path) return go;
+            throw new HostException("no active object at " + path);
+        }
+
+        private static void Click(GameObject target)
+        {
+            var data = new PointerEventData();
+            foreach (var handler in target.GetComponents<IPointerDownHandler>()) handler.OnPointerDown(data);
+            foreach (var handler in target.GetComponents<IPointerUpHandler>()) handler.OnPointerUp(data);
+            foreach (var handler in target.GetComponents<IPointerClickHandler>()) handler.OnPointerClick(data);
+            var button = target.GetComponent<Button>();
+            if (button != null && button.interactable) button.onClick.Invoke();
+            target.SendMessage("OnMouseUpAsButton");
+        }
+
+        private static void Drag(GameObject source, GameObject target)
+        {
+            var data = new PointerEventData { position = target.transform.position };
+            foreach (var handler in source.GetComponents<IPointerDownHandler>()) handler.OnPointerDown(data);
+            foreach (var handler in source.GetComponents<IBeginDragHandler>()) handler.OnBeginDrag(data);
+            foreach (var handler in source.GetComponents<IDragHandler>()) handler.OnDrag(data);
+            foreach (var handler in target.GetComponents<IDropHandler>()) handler.OnDrop(data);
+            foreach (var handler in source.GetComponents<IEndDragHandler>()) handler.OnEndDrag(data);
+            foreach (var handler in source.GetComponents<IPointerUpHandler>()) handler.OnPointerUp(data);
+        }
+    }
+
+    /// <summary>A typed command that cannot be carried out; the host says so and goes on.</summary>
+    public class HostException : Exception
+    {
+        public HostException(string message) : base(message) { }
+    }
+}

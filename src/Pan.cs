@@ -1,0 +1,82 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// The world map's pan and zoom. ZoomLevel runs from 0 (fully zoomed in) to 1 (fully zoomed
+/// out); clouds and level buttons listen to ZoomLevelChange to fade and show or hide.
+/// </summary>
+public class Pan : MonoBehaviour
+{
+	/// <summary>
+	/// The map's Pan, set in Awake and cleared when that Pan is destroyed.
+	/// </summary>
+	public static Pan Instance { get; private set; }
+
+	/// <summary>
+	/// How far the map moves per unit of drag. The developer console sets it (MapSetPanSpeed).
+	/// </summary>
+	public float panSpeed = 1f;
+
+	[SerializeField] private float zoomLevel;
+
+	private bool interactable = true;
+
+	/// <summary>
+	/// Raised with the new ZoomLevel whenever it changes.
+	/// </summary>
+	public event Action<float> ZoomLevelChange;
+
+	/// <summary>
+	/// Percent of zoom, 0 to 1.
+	/// </summary>
+	public float ZoomLevel { get { return zoomLevel; } }
+
+	/// <summary>
+	/// False while the player's panning and zooming are turned off, for example during the level
+	/// unlock animation.
+	/// </summary>
+	public bool Interactable { get { return interactable; } }
+
+	public void ToggleInteraction(bool on)
+	{
+		interactable = on;
+	}
+
+	/// <summary>
+	/// The player's zoom: clamped to 0..1 and ignored while interaction is off. ZoomLevelChange is
+	/// raised only when the value actually changes.
+	/// </summary>
+	public void SetZoomLevel(float zoomPercentage)
+	{
+		if (!interactable)
+		{
+			return;
+		}
+		float clamped = Mathf.Clamp01(zoomPercentage);
+		if (Mathf.Approximately(clamped, zoomLevel))
+		{
+			return;
+		}
+		zoomLevel = clamped;
+		if (ZoomLevelChange != null)
+		{
+			ZoomLevelChange(zoomLevel);
+		}
+	}
+
+	private void Awake()
+	{
+		Instance = this;
+		// An inspector value outside the range is pulled back into it.
+		zoomLevel = Mathf.Clamp01(zoomLevel);
+	}
+
+	private void OnDestroy()
+	{
+		// A later map's Pan may already have replaced this one.
+		if (Instance == this)
+		{
+			Instance = null;
+		}
+	}
+}

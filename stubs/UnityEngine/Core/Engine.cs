@@ -409,7 +409,7 @@ namespace UnityEngine
             if (type.IsArray) return Array.CreateInstance(type.GetElementType(), 0);
             if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(type);
             if (type.IsAbstract || type.IsInterface || type.ContainsGenericParameters) return null;
-            bool isPrefab = host == null || name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0;
+            bool isPrefab = host == null || name.EndsWith("prefab", StringComparison.OrdinalIgnoreCase);
             if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
             {
                 var go = new GameObject(name, false);

@@ -55,7 +55,14 @@ namespace UnityEngine
             Debug.Log("Application.Quit");
         }
 
-        public static void OpenURL(string url) => Console.WriteLine("[open url] " + url);
+        /// <summary>Stand-in only: the last address OpenURL was asked to open.</summary>
+        public static string OpenedURL { get; private set; }
+
+        public static void OpenURL(string url)
+        {
+            OpenedURL = url;
+            Console.WriteLine("[open url] " + url);
+        }
     }
 
     public enum RuntimePlatform

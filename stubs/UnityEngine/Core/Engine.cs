@@ -233,13 +233,13 @@ namespace UnityEngine
                     }
                 }
             }
-            if (!now) coroutines.RemoveAll(s => !s.handle.owner.gameObject.activeInHierarchy && Finished(s));
+            if (!now) StopWhere(s => !s.handle.owner.gameObject.activeInHierarchy);
         }
 
-        private static bool Finished(CoroutineState s)
+        /// <summary>Stops the coroutines that match, marking them finished for their waiters.</summary>
+        private static void StopWhere(Func<CoroutineState, bool> match)
         {
-            s.handle.finished = true;
-            return true;
+            foreach (var state in coroutines.Where(match).ToList()) Finish(state);
         }
 
         private static IEnumerable<GameObject> Subtree(Transform t, bool activeOnly)
@@ -290,7 +290,7 @@ namespace UnityEngine
             if (c.awoken && active && c is Behaviour b && b.enabled) CallLifecycle(c, "OnDisable");
             if (c.awoken) CallLifecycle(c, "OnDestroy");
             c.destroyed = true;
-            coroutines.RemoveAll(s => ReferenceEquals(s.handle.owner, c) && Finished(s));
+            StopWhere(s => ReferenceEquals(s.handle.owner, c));
             invocations.RemoveAll(i => ReferenceEquals(i.owner, c));
         }
 
@@ -342,14 +342,14 @@ namespace UnityEngine
         internal static void StopCoroutine(Coroutine routine)
         {
             if (routine == null) return;
-            coroutines.RemoveAll(s => ReferenceEquals(s.handle, routine) && Finished(s));
+            StopWhere(s => ReferenceEquals(s.handle, routine));
         }
 
         internal static void StopCoroutine(IEnumerator routine)
-            => coroutines.RemoveAll(s => ReferenceEquals(s.handle.routine, routine) && Finished(s));
+            => StopWhere(s => ReferenceEquals(s.handle.routine, routine));
 
         internal static void StopAllCoroutines(MonoBehaviour owner)
-            => coroutines.RemoveAll(s => ReferenceEquals(s.handle.owner, owner) && Finished(s));
+            => StopWhere(s => ReferenceEquals(s.handle.owner, owner));
 
         internal static void Invoke(MonoBehaviour owner, string method, float time, float repeat)
             => invocations.Add(new Invocation { owner = owner, method = method, due = Time.time + time, repeat = repeat });

@@ -13,7 +13,7 @@ using UnityEngine;
 
 namespace Host
 {
-    public static class Scenes
+    public static partial class Scenes
     {
         public static void Load(string name, TextWriter output)
         {

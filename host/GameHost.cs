@@ -89,7 +89,7 @@ namespace Host
             return true;
         }
 
-        /// <summary>Every active object that shows something, by its path.</summary>
+        /// <summary>Every active object that shows something, by its path (a zero-scale object shows nothing).</summary>
         public static string Show()
         {
             var text = new StringBuilder();
@@ -113,6 +113,11 @@ namespace Host
             if (slider != null) parts.Add("[slider " + slider.value.ToString("0.##", CultureInfo.InvariantCulture) + "]");
             var toggle = go.GetComponent<Toggle>();
             if (toggle != null) parts.Add(toggle.isOn ? "[toggle on]" : "[toggle off]");
+            var animator = go.GetComponent<Animator>();
+            if (animator != null && animator.BoolsOn.Any()) parts.Add("[" + string.Join(", ", animator.BoolsOn) + "]");
+            if (go.GetComponents<MonoBehaviour>().Any(c => c.GetType().GetMethod("OnMouseUpAsButton",
+                System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public) != null))
+                parts.Add("[clickable]");
             return parts.Count == 0 ? null : string.Join(" ", parts);
         }
 
@@ -129,7 +134,7 @@ namespace Host
             {
                 var name = t.gameObject.name;
                 seen[name] = seen.TryGetValue(name, out var n) ? n + 1 : 1;
-                if (!t.gameObject.activeSelf) continue;
+                if (!t.gameObject.activeSelf || t.localScale == Vector3.zero) continue;
                 var path = prefix + name + (seen[name] > 1 ? "#" + seen[name] : "");
                 yield return (path, t.gameObject);
                 var children = new List<Transform>();

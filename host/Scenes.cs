@@ -22,6 +22,9 @@ namespace Host
                 case nameof(SceneName.Splash):
                     Splash();
                     break;
+                case nameof(SceneName.WorldMap):
+                    WorldMap();
+                    break;
                 default:
                     output.WriteLine("[scene] " + name + " requested (level " + StaticSceneTransitionData.GameLevelReference
                         + ", zone " + StaticSceneTransitionData.BattleZone + "); this scene is not joined yet");
@@ -45,13 +48,13 @@ namespace Host
         }
 
         /// <summary>The scene-wide data: GlobalData with its audio mixer.</summary>
-        private static void Global()
+        internal static void Global()
         {
             new GameObject("GlobalData").AddComponent<GlobalData>();
         }
 
         /// <summary>The settings panel: its menu holds the volume sliders, difficulty arrows and buttons.</summary>
-        private static GameObject SettingsPrefab()
+        internal static GameObject SettingsPrefab()
         {
             var prefab = Engine.CreatePrefab("Settings");
             var view = prefab.AddComponent<SettingsView>();
@@ -71,7 +74,7 @@ namespace Host
         }
 
         /// <summary>The credits panel with one link a line.</summary>
-        private static GameObject CreditsPrefab()
+        internal static GameObject CreditsPrefab()
         {
             var prefab = Engine.CreatePrefab("Credits");
             var view = prefab.AddComponent<CreditsView>();

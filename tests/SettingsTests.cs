@@ -48,7 +48,7 @@ namespace Tests
             game.Run("click Root/SplashView/settingsButton");
             Assert.Contains("difficultySelection/label \"Challenge\"", game.Run("click " + Menu + "/difficultySelection/nextButton"));
 
-            Assert.Contains("WorldMap requested", game.Run("click " + Menu + "/closeButton"));
+            Assert.Contains("== WorldMap ==", game.Run("click " + Menu + "/closeButton"));
             var settings = GameManager.Instance.PlayerSettingDataStore;
             Assert.Equal(GameDifficulty.Challenge, settings.GetEnum<GameDifficulty>(SettingKey.GameDifficulty));
             Assert.Equal("Challenge_Level_1", settings.Get(SettingKey.LastPlayedLevelReference));

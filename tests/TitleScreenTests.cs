@@ -60,7 +60,7 @@ namespace Tests
             game = game.Restart();
             Complete("Challenge_Level_5");
 
-            Assert.Contains("WorldMap requested", game.Run(Start));
+            Assert.Contains("== WorldMap ==", game.Run(Start));
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using Arithmagic.Common.Signals;
+using Arithmagic.Data;
 using strange.extensions.mediation.impl;
 
 namespace Arithmagic.WorldMap
@@ -15,9 +16,13 @@ namespace Arithmagic.WorldMap
         [Inject] public LevelPlaySignal levelPlaySignal { get; set; }
         [Inject] public LevelSelectSignal levelSelectSignal { get; set; }
         [Inject] public ShowSettingsSignal showSettingsSignal { get; set; }
+        [Inject] public IViewMappingDataStore viewMappings { get; set; }
 
         public override void OnRegister()
         {
+            // The view keeps one dictionary of the level nodes' zones and refills it, so entering
+            // a level finds its node's zone.
+            viewMappings.SaveBattleZones(view.BattleZones);
             view.spellBookClicked.AddListener(OnSpellBookClicked);
             view.skillUpgradesClicked.AddListener(OnSkillUpgradesClicked);
             view.playClicked.AddListener(OnPlayClicked);

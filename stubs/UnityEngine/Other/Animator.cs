@@ -88,6 +88,9 @@ namespace UnityEngine
 
         public bool GetBool(int id) => bools.TryGetValue(id, out bool value) && value;
 
+        /// <summary>Stand-in only: the names of the bools that are on (what the host can show).</summary>
+        public IEnumerable<string> BoolsOn => bools.Where(b => b.Value).Select(b => NameOfHash(b.Key)).ToList();
+
         public void SetInteger(string name, int value) => SetInteger(StringToHash(name), value);
 
         public void SetInteger(int id, int value) => integers[id] = value;

@@ -1,0 +1,125 @@
+using Arithmagic;
+using Host;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    public class WorldMapTests
+    {
+        private const string Levels = "Root/WorldMapView/levelNodes/";
+        private const string SeenControls = "SettingSetValue HasSeenUpdatedControlsMessage 1";
+
+        /// <summary>A save with the difficulty chosen, the given console lines run on the title screen, then Start.</summary>
+        private static Game Map(string difficultyButton, out string printed, params string[] console)
+        {
+            var game = new Game();
+            game.Run("click Root/SplashView/startButton");
+            game.Run("click Root/SplashView/difficultySelectionModal/" + difficultyButton);
+            game = game.Restart();
+            foreach (var line in console) game.Run("console " + line);
+            printed = game.Run("click Root/SplashView/startButton");
+            return game;
+        }
+
+        [Fact]
+        public void TheMapLaysOutTheLevelsCoinsFeaturesAndNotifications()
+        {
+            Map("normalDifficultyButton", out var printed, "GrantSoftCurrency 40", "LevelCompleteUpToInclusive Challenge_Level_5");
+
+            Assert.Contains("== WorldMap ==", printed);
+            Assert.Contains(Levels + "Level5/LevelButton/levelAnimator [Accessible]", printed);
+            Assert.Contains(Levels + "Level6/LevelButton/levelAnimator [Accessible, LastUnlocked, Selected]", printed);
+            Assert.Contains(Levels + "Level7/LevelButton [clickable]", printed);
+            Assert.DoesNotContain(Levels + "Level7/LevelButton/levelAnimator", printed);
+            Assert.DoesNotContain(Levels + "Level11/", printed);
+            Assert.Contains("Root/CoinCountView/count \"40\"", printed);
+            Assert.Contains("Root/WorldMapView/skillUpgradesButton/animator [Locked]", printed);
+            Assert.Contains("Root/WorldMapView/spellBookButton/notification/text \"!\"", printed);
+        }
+
+        [Fact]
+        public void RelaxHidesTheCoins()
+        {
+            Map("easyDifficultyButton", out var printed, "LevelCompleteUpToInclusive Relax_Level_5");
+            Assert.Contains(Levels + "Level6/LevelButton/levelAnimator [Accessible, LastUnlocked, Selected]", printed);
+            Assert.DoesNotContain("CoinCountView", printed);
+        }
+
+        [Fact]
+        public void TheControlsMessageShowsOnceAndItsButtonPlaysLevelOne()
+        {
+            var game = Map("normalDifficultyButton", out var printed, "LevelCompleteUpToInclusive Challenge_Level_5");
+            Assert.Contains("playerMessageTitle \"Controls Update\"", printed);
+            Assert.Contains("Level requested (level Challenge_Level_1, zone Forest1)", game.Run("click Root/WorldMapView/playerMessage/playerMessageOkButton"));
+
+            game = game.Restart();
+            Assert.DoesNotContain("playerMessage", game.Run("click Root/SplashView/startButton"));
+        }
+
+        [Fact]
+        public void ABeatenBossUnlocksTheNextLevelsWithTheAnimationOnceAndTheirZoneIsPlayed()
+        {
+            var game = Map("normalDifficultyButton", out var printed, SeenControls, "LevelCompleteUpToInclusive Challenge_Level_10");
+            Assert.DoesNotContain(Levels + "Level11/", printed);
+            Assert.Contains(Levels + "Level11/LevelButton/levelAnimator [Accessible, LastUnlocked, Selected]", game.Run("wait 4"));
+
+            game = game.Restart();
+            printed = game.Run("click Root/SplashView/startButton");
+            Assert.Contains(Levels + "Level11/LevelButton/levelAnimator [Accessible, LastUnlocked", printed);
+
+            Assert.DoesNotContain(Levels + "Level12/LevelButton/levelAnimator [Accessible", game.Run("click " + Levels + "Level12/LevelButton"));
+            Assert.Contains(Levels + "Level3/LevelButton/levelAnimator [Accessible, Selected]", game.Run("click " + Levels + "Level3/LevelButton"));
+            game.Run("click " + Levels + "Level11/LevelButton");
+            Assert.Contains("Level requested (level Challenge_Level_11, zone Dungeon1)", game.Run("click Root/WorldMapView/playButton"));
+        }
+
+        [Fact]
+        public void EasyModeCompleteOffersChallengeWithItsTutorialDone()
+        {
+            var game = Map("easyDifficultyButton", out _, SeenControls, "LevelCompleteUpToInclusive Relax_Level_25");
+            var printed = GameHost.Show();
+            Assert.Contains("Root/WorldMapView/easyModeComplete/changeDifficultyButton [button]", printed);
+
+            game.Run("click Root/WorldMapView/easyModeComplete/changeDifficultyButton");
+            var settings = GameManager.Instance.PlayerSettingDataStore;
+            Assert.Equal(GameDifficulty.Challenge, settings.GetEnum<GameDifficulty>(SettingKey.GameDifficulty));
+            Assert.Equal("Challenge_Level_6", settings.Get(SettingKey.LastPlayedLevelReference));
+            Assert.Contains(Levels + "Level6/LevelButton/levelAnimator [Accessible, LastUnlocked", GameHost.Show());
+        }
+
+        [Fact]
+        public void UnlockedFeatureButtonsEnterTheirScenesAndAJustUnlockedOneIsHighlighted()
+        {
+            var game = Map("normalDifficultyButton", out var printed, SeenControls, "LevelCompleteUpToInclusive Challenge_Level_5",
+                "FeatureSetLockStatus SpellBook Unlocked", "FeatureSetLockStatus SkillUpgrades JustUnlocked");
+            Assert.Contains("WorldMapFTUEView/ftueText \"You got your first skill point.", printed);
+
+            Assert.Contains("SkillUpgrade requested", game.Run("click Root/WorldMapFTUEView/highlightedObjectContainer/skillUpgradesButton"));
+        }
+
+        [Fact]
+        public void SpellBookButtonEntersTheDeckBuilderOnlyWhenUnlocked()
+        {
+            var game = Map("normalDifficultyButton", out _, "LevelCompleteUpToInclusive Challenge_Level_5");
+            Assert.DoesNotContain("requested", game.Run("click Root/WorldMapView/spellBookButton"));
+            game.Run("console FeatureSetLockStatus SpellBook Unlocked");
+            game = game.Restart();
+            game.Run("click Root/SplashView/startButton");
+            Assert.Contains("DeckBuilder requested", game.Run("click Root/WorldMapView/spellBookButton"));
+        }
+
+        [Fact]
+        public void PanningSetsTheSpeedAndZoomHidesAndShowsTheLevels()
+        {
+            var game = Map("normalDifficultyButton", out _, "LevelCompleteUpToInclusive Challenge_Level_5");
+            game.Run("console MapSetPanSpeed 2.5");
+            Assert.Equal(2.5f, Pan.Instance.panSpeed);
+
+            Pan.Instance.SetZoomLevel(0.9f);
+            Assert.DoesNotContain(Levels + "Level1/", game.Run("wait 1"));
+            Pan.Instance.SetZoomLevel(0.1f);
+            Assert.Contains(Levels + "Level1/", game.Run("wait 1"));
+        }
+    }
+}

@@ -43,10 +43,10 @@ namespace Arithmagic.Game.Model
     public interface IManaPoolFactory
     {
         /// <summary>
-        /// Passing a paused time creates the pool already paused at that moment.
+        /// Passing a paused time creates the pool already paused at that moment; without one it runs.
         /// </summary>
-        IManaPool GetFromInventory(IRandomValueGenerator random, DateTime? pausedTime);
-        IManaPool Get(string reference, IRandomValueGenerator random, DateTime? pausedTime);
+        IManaPool GetFromInventory(IRandomValueGenerator random, DateTime? pausedTime = null);
+        IManaPool Get(string reference, IRandomValueGenerator random, DateTime? pausedTime = null);
     }
 
 }

@@ -1,0 +1,15 @@
+using Arithmagic.Game.Common;
+using strange.extensions.signal.impl;
+
+namespace Arithmagic.Game.Level
+{
+    /// <summary>
+    /// Shows a tutorial step.
+    /// </summary>
+    public class MTVShowTutorialSignal : Signal<TutorialData> { }
+
+    /// <summary>
+    /// Hides the tutorial step that is showing.
+    /// </summary>
+    public class MTVCancelTutorialSignal : Signal { }
+}

@@ -22,6 +22,7 @@ namespace Host
                 case nameof(SceneName.Splash):
                     Splash();
                     break;
+                case nameof(SceneName.DeckBuilder): DeckBuilder(); break;
                 default:
                     output.WriteLine("[scene] " + name + " requested (level " + StaticSceneTransitionData.GameLevelReference
                         + ", zone " + StaticSceneTransitionData.BattleZone + "); this scene is not joined yet");

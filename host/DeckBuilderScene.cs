@@ -87,6 +87,8 @@ namespace Host
             var spell = Add<SpellPurchaseView>(prefab, "spell");
             Set(row, "customView", spell);
             Set(spell, "spellPrefabs", icons);
+            Get<Component>(spell, "cost").transform.SetParent(Get<GameObject>(spell, "costObject").transform, false);
+            Get<Component>(spell, "additionalValue").transform.SetParent(Get<GameObject>(spell, "additionalAmountContainer").transform, false);
             Click(Add<Button>(spell.gameObject, "infoButton"), spell, "ClickInfo");
             var spells = Enum.GetValues(typeof(OwnableReference)).Cast<OwnableReference>().Where(r => r.ToString().EndsWith("Spell"));
             Set(spell, "spellPurchaseDescriptions", spells.Select(r => new SpellPurchaseDescription

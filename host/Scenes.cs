@@ -23,6 +23,7 @@ namespace Host
                     Splash();
                     break;
                 case nameof(SceneName.DeckBuilder): DeckBuilder(); break;
+                case nameof(SceneName.SkillUpgrade): SkillUpgrade(); break;
                 default:
                     output.WriteLine("[scene] " + name + " requested (level " + StaticSceneTransitionData.GameLevelReference
                         + ", zone " + StaticSceneTransitionData.BattleZone + "); this scene is not joined yet");

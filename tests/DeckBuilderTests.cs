@@ -98,13 +98,13 @@ namespace Tests
             var game = EnterShop();
             var shown = game.Run("show");
             Assert.Contains(Row + "/spell/spellName \"BasicHealSpell\"", shown);
-            Assert.Contains(Row + "/spell/cost/text \"500\"", shown);
+            Assert.Contains(Row + "/spell/costObject/cost/text \"500\"", shown);
             Assert.Contains(Shop + "/coinCountView/count/text \"1,000\"", shown);
 
             game.Run("click " + Row + "/buyButton");
             shown = game.Run("wait 1");
             Assert.Contains(Shop + "/coinCountView/count/text \"500\"", shown);
-            Assert.Contains(Row + "/spell/cost/text \"1,000\"", shown);
+            Assert.Contains(Row + "/spell/costObject/cost/text \"1,000\"", shown);
             Assert.Equal(500, GameManager.Instance.PlayerOwnedDataStore.GetOrCreate(OwnableType.Currency, OwnableReference.SoftCurrency).Quantity);
 
             // The second heal spell costs 1000: refused.

@@ -44,7 +44,7 @@ namespace Arithmagic.View
             costObject.SetActive(data.TotalCost != null);
             if (!data.AtMaxUpgrade)
             {
-                nextValue.SetValue("+", data.NextValue);
+                nextValue.SetValue(data.NextValue < 0 ? string.Empty : "+", data.NextValue);
             }
             if (data.TotalCost != null)
             {

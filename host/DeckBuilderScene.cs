@@ -46,6 +46,11 @@ namespace Host
             Set(info, "closeButtons", new[] { Add<ButtonWrapper>(container, "closeButton") });
             container.SetActive(false);
 
+            var ftue = Add<DeckBuilderFTUEView>(root, "DeckBuilderFTUEView");
+            Set(ftue, "saveButton", Get<Button>(view, "saveButton").transform);
+            Set(ftue, "deckContainer", deck.transform);
+
+            Set(ftue, "pointerPrefab", PointerPrefab());
             Add<CheatView>(root, "CheatView");
             root.SetActive(true);
         }
@@ -96,6 +101,14 @@ namespace Host
                 SpellReference = r, Name = r.ToString(), Description = "Adds one " + r + " to your spells.", Color = Color.white,
             }).ToArray());
             return prefab;
+        }
+
+        /// <summary>The tutorial's pointing hand.</summary>
+        private static Arithmagic.Game.Level.View.Pointer PointerPrefab()
+        {
+            var prefab = Engine.CreatePrefab("Pointer");
+            prefab.AddComponent<Text>().text = "<- here";
+            return prefab.AddComponent<Arithmagic.Game.Level.View.Pointer>();
         }
 
         /// <summary>A button's click entry as a scene file keeps it: it calls the view's method.</summary>

@@ -1,5 +1,6 @@
 // The skill upgrade scene: one purchase row an upgradeable attribute and the skill points.
 using Arithmagic.SkillUpgrade;
+using Arithmagic.SkillUpgrade.View;
 using Arithmagic.View;
 using UnityEngine;
 using UnityEngine.UI;
@@ -21,7 +22,10 @@ namespace Host
             Get<Component>(row, "cost").transform.SetParent(Get<GameObject>(row, "costObject").transform, false);
             Click(Get<Button>(row, "buyButton"), row, "ClickBuy");
             Set(Get<PrefabInstantiator>(list, "viewPrefabber"), "prefab", prefab);
-            Add<SkillPointView>(root, "SkillPointView");
+            var points = Add<SkillPointView>(root, "SkillPointView");
+            var ftue = Add<SkillUpgradeFTUEView>(root, "SkillUpgradeFTUEView");
+            Set(ftue, "skillPointContainer", points.transform);
+            Set(ftue, "pointerPrefab", PointerPrefab());
             Add<CheatView>(root, "CheatView");
             root.SetActive(true);
         }

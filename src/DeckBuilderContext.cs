@@ -62,6 +62,7 @@ public class DeckBuilderContext : MVCSContext {
         commandBinder.Bind<StartSignal>()
             .To<InitializeSingletonsCommand>()
             .To<ShowDeckCommand>()
+            .To<StartCommand>()
             .InSequence();
 
         // Reset and leaving the shop both rebuild from the saved deck.

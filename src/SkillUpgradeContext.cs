@@ -2,6 +2,7 @@ using Arithmagic;
 using Arithmagic.Common;
 using Arithmagic.Model;
 using Arithmagic.SkillUpgrade;
+using Arithmagic.SkillUpgrade.View;
 using Arithmagic.View;
 using strange.extensions.command.api;
 using strange.extensions.command.impl;
@@ -43,6 +44,7 @@ public class SkillUpgradeContext : MVCSContext {
         mediationBinder.Bind<SkillUpgradeListView>().To<SkillUpgradeListMediator>();
         mediationBinder.Bind<SkillPointView>().To<SkillPointMediator>();
         mediationBinder.Bind<PurchaseView>().To<PurchaseMediator>();
+        mediationBinder.Bind<SkillUpgradeFTUEView>().To<SkillUpgradeFTUEMediator>();
 
         // InSequence makes the stores ready before the upgrades are read.
         commandBinder.Bind<StartSignal>()

@@ -21,16 +21,18 @@ namespace Tests
             return game;
         }
 
-        /// <summary>Challenge difficulty with the levels up to the tenth complete: the heal spell's purchases open.</summary>
-        private static Game EnterShop()
+        /// <summary>
+        /// Challenge difficulty with the levels up to the tenth complete: new spells granted and
+        /// the heal spell's purchases open, and 1000 coins.
+        /// </summary>
+        private static Game AfterLevel10(bool tutorialSeen = true)
         {
             var game = new Game();
             game.Run("console SettingSetValue GameDifficulty Challenge");
             game.Run("console LevelCompleteUpToInclusive Challenge_Level_10");
             game.Run("console GrantSoftCurrency");
-            Enter(game);
-            game.Run("click " + View + "/shopButton");
-            return game;
+            if (tutorialSeen) game.Run("console FeatureSetLockStatus SpellBook Unlocked");
+            return Enter(game);
         }
 
         [Fact]
@@ -95,8 +97,8 @@ namespace Tests
         [Fact]
         public void BuyingASpellTakesTheCoinsAndLeavingTheShopShowsItInThePool()
         {
-            var game = EnterShop();
-            var shown = game.Run("show");
+            var game = AfterLevel10();
+            var shown = game.Run("click " + View + "/shopButton");
             Assert.Contains(Row + "/spell/spellName \"BasicHealSpell\"", shown);
             Assert.Contains(Row + "/spell/costObject/cost/text \"500\"", shown);
             Assert.Contains(Shop + "/coinCountView/count/text \"1,000\"", shown);
@@ -115,6 +117,15 @@ namespace Tests
             Assert.Contains(View + "/header \"SpellBook\"", shown);
             Assert.Contains(Pool + "#3/deckSpellContainer/icon(Clone) \"BasicHealSpell\"", shown);
             Assert.Contains(Pool + "#3/quantityInTotal \"2\"", shown);
+        }
+
+        [Fact]
+        public void TutorialAfterNewSpellsPointsAtTheMultiplicationMinusOnce()
+        {
+            var game = AfterLevel10(tutorialSeen: false);
+            Assert.Contains("Root/DeckBuilderFTUEView/highlightContainer/subtractButton/Pointer(Clone)", game.Run("wait 0.2"));
+            Assert.Contains("Root/DeckBuilderFTUEView/ftueText \"Click the minus button", game.Run("show"));
+            Assert.DoesNotContain("DeckBuilderFTUEView", game.Run("console ReloadScene"));
         }
 
         [Fact]

@@ -9,11 +9,12 @@ namespace Tests
         private const string Row = "Root/SkillUpgradeListView/viewPrefabber/Upgrade(Clone)";
         private const string Points = "Root/SkillPointView/icon/quantity";
 
-        private static Game Enter(int points)
+        private static Game Enter(int points, bool tutorialSeen = true)
         {
             var game = new Game();
             game.Run("console SettingSetValue GameDifficulty Challenge");
             game.Run("console GrantSkillPoints " + points);
+            if (tutorialSeen) game.Run("console FeatureSetLockStatus SkillUpgrades Unlocked");
             game.Run("console LoadScene SkillUpgrade");
             return game;
         }
@@ -70,6 +71,23 @@ namespace Tests
             shown = game.Run("wait 1");
             Assert.Contains(Row + "#3/totalValue/text \"1,250\"\n" + Row + "#3/buyButton [button, disabled]", shown);
             Assert.Contains(Points + " \"1\"", shown);
+        }
+
+        [Fact]
+        public void TutorialAfterTheFirstSkillPointLeadsThroughTheHealthUpgradeOnce()
+        {
+            var game = Enter(1, tutorialSeen: false);
+            var shown = game.Run("wait 0.2");
+            Assert.Contains("Root/SkillUpgradeFTUEView/highlightContainer/buyButton/Pointer(Clone)", shown);
+            Assert.Contains("ftueText \"Click the upgrade button", shown);
+            game.Run("click Root/SkillUpgradeFTUEView/highlightContainer/buyButton");
+            shown = game.Run("wait 0.5");
+            Assert.Contains("Root/SkillUpgradeFTUEView/highlightContainer/totalValue/text \"150\"", shown);
+            Assert.Contains("ftueText \"Now your health is higher!", shown);
+            Assert.DoesNotContain("SkillUpgradeFTUEView", game.Run("click Root/SkillUpgradeFTUEView/ftueButton"));
+            Assert.Contains(Row + "/totalValue/text \"150\"", game.Run("show"));
+
+            Assert.DoesNotContain("SkillUpgradeFTUEView", game.Run("console ReloadScene"));
         }
 
         private static EntitySchema Player()

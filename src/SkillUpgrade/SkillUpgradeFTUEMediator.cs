@@ -1,4 +1,5 @@
 using Arithmagic.Common;
+using Arithmagic.SkillUpgrade.View;
 using strange.extensions.mediation.impl;
 
 namespace Arithmagic.SkillUpgrade

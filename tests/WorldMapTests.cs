@@ -95,7 +95,7 @@ namespace Tests
                 "FeatureSetLockStatus SpellBook Unlocked", "FeatureSetLockStatus SkillUpgrades JustUnlocked");
             Assert.Contains("WorldMapFTUEView/ftueText \"You got your first skill point.", printed);
 
-            Assert.Contains("SkillUpgrade requested", game.Run("click Root/WorldMapFTUEView/highlightedObjectContainer/skillUpgradesButton"));
+            Assert.Contains("== SkillUpgrade ==", game.Run("click Root/WorldMapFTUEView/highlightedObjectContainer/skillUpgradesButton"));
         }
 
         [Fact]
@@ -106,7 +106,7 @@ namespace Tests
             game.Run("console FeatureSetLockStatus SpellBook Unlocked");
             game = game.Restart();
             game.Run("click Root/SplashView/startButton");
-            Assert.Contains("DeckBuilder requested", game.Run("click Root/WorldMapView/spellBookButton"));
+            Assert.Contains("== DeckBuilder ==", game.Run("click Root/WorldMapView/spellBookButton"));
         }
 
         [Fact]

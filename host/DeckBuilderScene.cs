@@ -19,6 +19,7 @@ namespace Host
             var root = new GameObject("Root");
             root.SetActive(false);
             root.AddComponent<DeckBuilderRoot>();
+            root.AddComponent<Canvas>();
             var view = Add<DeckBuilderView>(root, "DeckBuilderView");
             Click(Get<Button>(view, "saveButton"), view, "ClickSave");
             Click(Add<Button>(view.gameObject, "resetButton"), view, "ClickReset");

@@ -50,6 +50,7 @@ public class DeckBuilderContext : MVCSContext {
 
         mediationBinder.Bind<DeckBuilderView>().To<DeckBuilderMediator>();
         mediationBinder.Bind<DeckView>().To<DeckMediator>();
+        mediationBinder.Bind<DeckBuilderFTUEView>().To<DeckBuilderFTUEMediator>();
         mediationBinder.Bind<PoolView>().To<PoolMediator>();
         mediationBinder.Bind<PoolSpellView>().To<PoolSpellMediator>();
         mediationBinder.Bind<SpellInfoView>().To<SpellInfoMediator>();

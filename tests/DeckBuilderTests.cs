@@ -120,11 +120,15 @@ namespace Tests
         }
 
         [Fact]
-        public void TutorialAfterNewSpellsPointsAtTheMultiplicationMinusOnce()
+        public void TutorialAfterNewSpellsWalksFromTheMultiplicationMinusToSaveOnce()
         {
             var game = AfterLevel10(tutorialSeen: false);
             Assert.Contains("Root/DeckBuilderFTUEView/highlightContainer/subtractButton/Pointer(Clone)", game.Run("wait 0.2"));
             Assert.Contains("Root/DeckBuilderFTUEView/ftueText \"Click the minus button", game.Run("show"));
+            Assert.Contains("ftueText \"Click once more", game.Run("click Root/DeckBuilderFTUEView/highlightContainer/subtractButton"));
+            game.Run("click Root/DeckBuilderFTUEView/highlightContainer/subtractButton");
+            Assert.Contains("ftueText \"Great work!", game.Run("wait 0.2"));
+            Assert.Contains("ftueText \"Don't forget", game.Run("click " + View + "/saveButton"));
             Assert.DoesNotContain("DeckBuilderFTUEView", game.Run("console ReloadScene"));
         }
 

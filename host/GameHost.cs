@@ -42,6 +42,9 @@ namespace Host
         {
             var words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
             if (words.Length == 0) return true;
+            // Object names may hold spaces (e.g. "Spell Container 0"), so a path is the rest of
+            // the line, and a drag's two paths are told apart by which split names two objects.
+            var rest = string.Join(" ", words.Skip(1));
             try
             {
                 switch (words[0])
@@ -49,10 +52,14 @@ namespace Host
                     case "show":
                         break;
                     case "click":
-                        Click(Find(words[1]));
+                        Click(Find(rest));
                         break;
                     case "drag":
-                        Drag(Find(words[1]), Find(words[2]));
+                        var split = Enumerable.Range(2, Math.Max(0, words.Length - 2))
+                            .Select(i => (string.Join(" ", words.Skip(1).Take(i - 1)), string.Join(" ", words.Skip(i))))
+                            .FirstOrDefault(p => TryFind(p.Item1) != null && TryFind(p.Item2) != null);
+                        if (split.Item1 == null) throw new HostException("no active objects at " + rest);
+                        Drag(Find(split.Item1), Find(split.Item2));
                         break;
                     case "slide":
                         Find(words[1]).GetComponent<Slider>().value = float.Parse(words[2], CultureInfo.InvariantCulture);
@@ -113,6 +120,7 @@ namespace Host
             if (slider != null) parts.Add("[slider " + slider.value.ToString("0.##", CultureInfo.InvariantCulture) + "]");
             var toggle = go.GetComponent<Toggle>();
             if (toggle != null) parts.Add(toggle.isOn ? "[toggle on]" : "[toggle off]");
+            if (go.GetComponents<IDropHandler>().Any()) parts.Add("[drop]");
             return parts.Count == 0 ? null : string.Join(" ", parts);
         }
 
@@ -139,10 +147,13 @@ namespace Host
         }
 
         private static GameObject Find(string path)
+            => TryFind(path) ?? throw new HostException("no active object at " + path);
+
+        private static GameObject TryFind(string path)
         {
             foreach (var (p, go) in Walk())
                 if (p == path) return go;
-            throw new HostException("no active object at " + path);
+            return null;
         }
 
         private static void Click(GameObject target)
@@ -158,13 +169,20 @@ namespace Host
 
         private static void Drag(GameObject source, GameObject target)
         {
-            var data = new PointerEventData { position = target.transform.position };
-            foreach (var handler in source.GetComponents<IPointerDownHandler>()) handler.OnPointerDown(data);
-            foreach (var handler in source.GetComponents<IBeginDragHandler>()) handler.OnBeginDrag(data);
-            foreach (var handler in source.GetComponents<IDragHandler>()) handler.OnDrag(data);
-            foreach (var handler in target.GetComponents<IDropHandler>()) handler.OnDrop(data);
-            foreach (var handler in source.GetComponents<IEndDragHandler>()) handler.OnEndDrag(data);
-            foreach (var handler in source.GetComponents<IPointerUpHandler>()) handler.OnPointerUp(data);
+            // As the engine's event system: pressed on the source, moved to the target, released
+            // (pointer up, then drop on the target, then end of the drag), to enabled handlers.
+            var data = new PointerEventData { pressPosition = source.transform.position, position = target.transform.position };
+            foreach (var handler in Handlers<IPointerDownHandler>(source)) handler.OnPointerDown(data);
+            foreach (var handler in Handlers<IBeginDragHandler>(source)) handler.OnBeginDrag(data);
+            foreach (var handler in Handlers<IDragHandler>(source)) handler.OnDrag(data);
+            foreach (var handler in Handlers<IPointerUpHandler>(source)) handler.OnPointerUp(data);
+            foreach (var handler in Handlers<IDropHandler>(target)) handler.OnDrop(data);
+            foreach (var handler in Handlers<IEndDragHandler>(source)) handler.OnEndDrag(data);
+        }
+
+        private static IEnumerable<T> Handlers<T>(GameObject target)
+        {
+            return target.GetComponents<T>().Where(h => !(h is Behaviour b) || b.enabled).ToList();
         }
     }
 

@@ -22,6 +22,9 @@ namespace Host
                 case nameof(SceneName.Splash):
                     Splash();
                     break;
+                case nameof(SceneName.Level):
+                    Level();
+                    break;
                 default:
                     output.WriteLine("[scene] " + name + " requested (level " + StaticSceneTransitionData.GameLevelReference
                         + ", zone " + StaticSceneTransitionData.BattleZone + "); this scene is not joined yet");

@@ -13,6 +13,14 @@ namespace Tests
         private const string Normal = "click Root/SplashView/difficultySelectionModal/normalDifficultyButton";
         private const string Easy = "click Root/SplashView/difficultySelectionModal/easyDifficultyButton";
 
+        /// <summary>The Level scene has loaded the given level in the first forest zone.</summary>
+        private static void AssertLevel(string level, string printed)
+        {
+            Assert.Contains("== Level ==", printed);
+            Assert.Equal(level, StaticSceneTransitionData.GameLevelReference);
+            Assert.Equal(BattleZoneName.Forest1, StaticSceneTransitionData.BattleZone);
+        }
+
         [Fact]
         public void NewSaveAsksForDifficultyThenNormalStartsTheFirstChallengeLevelAndIsKept()
         {
@@ -22,12 +30,12 @@ namespace Tests
             Assert.Contains("difficultySelectionModal/normalDifficultyButton [button]", game.Run(Start));
             var printed = game.Run(Normal);
 
-            Assert.Contains("Level requested (level Challenge_Level_1, zone Forest1)", printed);
+            AssertLevel("Challenge_Level_1", printed);
             var settings = GameManager.Instance.PlayerSettingDataStore;
             Assert.Equal(GameDifficulty.Challenge, settings.GetEnum<GameDifficulty>(SettingKey.GameDifficulty));
 
             game = game.Restart();
-            Assert.Contains("Level requested (level Challenge_Level_1", game.Run(Start));
+            AssertLevel("Challenge_Level_1", game.Run(Start));
         }
 
         [Fact]
@@ -35,7 +43,7 @@ namespace Tests
         {
             var game = new Game();
             game.Run(Start);
-            Assert.Contains("Level requested (level Relax_Level_1, zone Forest1)", game.Run(Easy));
+            AssertLevel("Relax_Level_1", game.Run(Easy));
             Assert.Equal(GameDifficulty.Relax, GameManager.Instance.PlayerSettingDataStore.GetEnum<GameDifficulty>(SettingKey.GameDifficulty));
         }
 
@@ -48,7 +56,7 @@ namespace Tests
             game = game.Restart();
             Complete("Challenge_Level_1");
 
-            Assert.Contains("Level requested (level Challenge_Level_2, zone Forest1)", game.Run(Start));
+            AssertLevel("Challenge_Level_2", game.Run(Start));
         }
 
         [Fact]

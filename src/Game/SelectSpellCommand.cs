@@ -1,3 +1,4 @@
+using Arithmagic.Game.Model;
 using strange.extensions.command.impl;
 
 namespace Arithmagic.Game
@@ -6,6 +7,9 @@ namespace Arithmagic.Game
     {
         [Inject]
         public int spellId { get; set; }
+
+        [Inject]
+        public ISelectionState selectionState { get; set; }
 
         [Inject]
         public SpellCastSignal spellCastSignal { get; set; }
@@ -17,12 +21,12 @@ namespace Arithmagic.Game
         public SpellDestroySignal spellDestroySignal { get; set; }
 
         /// <summary>
-        /// Only the cast signal is dispatched; the flip and destroy signals are injected but not
-        /// used here.
+        /// Only the cast signal is dispatched, at the selected entity; the flip and destroy signals
+        /// are injected but not used here.
         /// </summary>
         public override void Execute()
         {
-            spellCastSignal.Dispatch(spellId);
+            spellCastSignal.Dispatch(new SpellDroppedOnEnemySignal.Data(selectionState.Selected.GetValueOrDefault(), spellId));
         }
     }
 }

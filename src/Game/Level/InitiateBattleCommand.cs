@@ -12,6 +12,9 @@ namespace Arithmagic.Game.Level
         [Inject]
         public EncounterResumeSignal encounterResumeSignal { get; set; }
 
+        [Inject]
+        public ManaPoolToggleGenerationSignal manaPoolToggleGenerationSignal { get; set; }
+
         #endregion Injected Properties
 
         #region Methods
@@ -19,8 +22,13 @@ namespace Arithmagic.Game.Level
         public override void Execute()
         {
             // Waits 2 seconds before resuming. GameManager is the scheduler, so the delay does not
-            // depend on this command object living on.
-            GameManager.Instance.Schedule(2f, () => { this.encounterResumeSignal.Dispatch(); });
+            // depend on this command object living on. The mana pool, made paused, starts with the
+            // battle.
+            GameManager.Instance.Schedule(2f, () =>
+            {
+                this.encounterResumeSignal.Dispatch();
+                this.manaPoolToggleGenerationSignal.Dispatch(true);
+            });
         }
 
         #endregion Methods

@@ -46,7 +46,7 @@ namespace Arithmagic.Game.View
             CharacterXScale = xScaleMultiplier;
             
             EntityCharacter prefab = null;
-            if (schema.Faction == EntityFactions.Player)
+            if (schema.Faction == Common.EntityFaction.Player)
             {
                 prefab = entityCharacters.Get(name: "Player");
                 IsPlayer = true;

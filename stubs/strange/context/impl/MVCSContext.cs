@@ -225,7 +225,9 @@ namespace strange.extensions.context.impl
                     return null;
                 }
             }
-            return current;
+            // As in StrangeIoC, a view with no context above it waits for Start (its creator may
+            // set it up and give it a parent first) and then takes the newest context.
+            return starting ? current : null;
         }
 
         private bool IsInScene()

@@ -1,0 +1,169 @@
+using System.Linq;
+using System.Text.RegularExpressions;
+using Arithmagic.Common;
+using Arithmagic.Data;
+using Arithmagic.Data.Models;
+using Arithmagic.Game.Level;
+using Arithmagic.Game.Level.View;
+using Arithmagic.Game.Model;
+using Arithmagic.Game.View;
+using strange.extensions.context.impl;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>The battle (Level scene) as the player drives it through the host.</summary>
+    public class BattleTests
+    {
+        private const string Slime = @"BattleView/enemyPath/battlePosition/Slime2/.*/numericValue ";
+
+        /// <summary>
+        /// A new save in Normal with the levels before the given one complete, in that level's
+        /// battle; given spells ("-1", "+3 Heal") replace the pool as the tutorial's SetManaPool does.
+        /// </summary>
+        internal static Game Battle(int level, params string[] spells)
+        {
+            var game = new Game();
+            game.Run("click Root/SplashView/startButton");
+            game.Run("click Root/SplashView/difficultySelectionModal/normalDifficultyButton");
+            if (level > 1)
+            {
+                game = game.Restart();
+                game.Run("console LevelCompleteUpToInclusive Challenge_Level_" + (level - 1));
+                game.Run("click Root/SplashView/startButton");
+            }
+            if (spells.Length > 0)
+            {
+                var rigged = spells.Select(s => new RiggedSpell(s.Substring(0, 1), s.Contains(' ') ? s.Split(' ')[1] : "Attack", int.Parse(s.Substring(1).Split(' ')[0])));
+                Binder().Unbind<IManaPool>();
+                Binder().Bind<IManaPool>().ToValue(new Arithmagic.Game.Model.ManaPool(new RiggedSpellGenerator(rigged), 0, spells.Length, null));
+            }
+            return game;
+        }
+
+        internal static strange.extensions.injector.api.ICrossContextInjectionBinder Binder()
+            => ((MVCSContext)Object.FindObjectOfType<LevelRoot>().context).injectionBinder;
+
+        /// <summary>The path of the spell shown in a pool slot ("" if none).</summary>
+        private static string Spell(string shown, int slot)
+            => Regex.Match(shown, @"^(Root/ManaPoolView/container/Spell Container " + slot + @"/(?:/ )?[^/\n]+) \[drop\]$", RegexOptions.Multiline).Groups[1].Value;
+
+        private static string Target(string shown, string entity)
+            => Regex.Match(shown, @"^(\S*/" + entity + @"/targetCanvasContainer/\S+) \[drop\]$", RegexOptions.Multiline).Groups[1].Value;
+
+        private static string[] Spells(string shown)
+            => Regex.Matches(shown, @"Spell Container \d+/((?:/ )?[^/\n]+) \[drop\]").Select(m => m.Groups[1].Value).ToArray();
+
+        private static int Health(string shown)
+            => int.Parse(Regex.Match(shown, "healthText \"(-?\\d+)/").Groups[1].Value);
+
+        [Fact]
+        public void TheFirstLevelShowsThePlayerTheEnemyWalkingToItsPlaceWithItsShieldAndTheSpells()
+        {
+            var game = Battle(1);
+            Assert.Matches(@"enemyPath/spawnPosition/Slime2/.*/numericValue ""1""", game.Run("wait 2.2"));
+
+            var shown = game.Run("wait 2");
+            Assert.Contains("Root/HealthView/healthText \"100/100\"", shown);
+            Assert.Contains("BattleView/playerPath/battlePosition/Player1/", shown);
+            Assert.Matches(Slime + "\"1\"", shown);
+            Assert.Matches(@"Spell Container 0/[+-] \d+ \[drop\]", shown);
+        }
+
+        [Fact]
+        public void ThePoolFillsItsSlotsFromTheDeckAndStopsThere()
+        {
+            var game = Battle(1);
+            var spells = Spells(game.Run("wait 40"));
+            var slots = Object.FindObjectOfType<ManaPoolView>().transform.GetChild(0).childCount;
+
+            Assert.Equal(slots, spells.Length);
+            Assert.All(spells, s => Assert.Matches(@"^[+-] \d+$", s));
+            Assert.Equal(spells, Spells(game.Run("wait 20")));
+        }
+
+        [Fact]
+        public void ATapFlipsASpellUnlessFlippingIsOff()
+        {
+            var game = Battle(1, "-3", "+2");
+            var shown = game.Run("wait 1");
+            game.Run("click " + Spell(shown, 0));
+            Assert.Equal(new[] { "+ 3", "+ 2" }, Spells(game.Run("wait 0.5")));
+
+            Binder().GetInstance<IGameRules>().Toggle(GameRules.SpellFlip, false);
+            game.Run("click " + Spell(game.Run("show"), 1));
+            Assert.Equal(new[] { "+ 3", "+ 2" }, Spells(game.Run("wait 0.5")));
+        }
+
+        [Fact]
+        public void DraggingASpellOntoAnotherCombinesThemSpringsBackWhenRefusedAndClearsBothOnDivisionByZero()
+        {
+            var game = Battle(1, "-1", "-2", "/0", "+4");
+            var shown = game.Run("wait 1");
+            game.Run("drag " + Spell(shown, 0) + " " + Spell(shown, 1));
+            Assert.Equal(new[] { "- 3", "/ 0", "+ 4" }, Spells(game.Run("wait 0.5")));
+
+            Binder().GetInstance<IGameRules>().Toggle(GameRules.SpellCombination, false);
+            shown = game.Run("drag " + Spell(shown, 3) + " " + Spell(shown, 2));
+            Assert.Equal(new[] { "- 3", "/ 0", "+ 4" }, Spells(shown));
+            Assert.Contains(Spell(shown, 3), shown);
+
+            Binder().GetInstance<IGameRules>().Toggle(GameRules.SpellCombination, true);
+            game.Run("drag " + Spell(shown, 2) + " " + Spell(shown, 3));
+            Assert.Empty(Spells(game.Run("wait 0.5")));
+        }
+
+        [Fact]
+        public void CastingFillsTheShieldBreaksItAndTheClearedWaveBringsTheNext()
+        {
+            var game = Battle(2, "-1", "+2", "+3", "+9 Heal");
+            var shown = game.Run("wait 4");
+            Assert.Matches(Slime + "\"-5\"", shown);
+
+            // An attack spell dropped on the player springs back.
+            game.Run("drag " + Spell(shown, 0) + " " + Target(shown, "Player1"));
+            Assert.Contains(Spell(shown, 0), game.Run("wait 0.5"));
+
+            game.Run("drag " + Spell(shown, 1) + " " + Target(shown, "Slime2"));
+            Assert.Matches(Slime + "\"-5\"", game.Run("wait 0.5"));
+            Assert.Equal(new[] { "- 1", "+ 3", "+ 9" }, Spells(game.Run("show")));
+
+            game.Run("drag " + Spell(shown, 2) + " " + Target(shown, "Slime2"));
+            Assert.DoesNotContain("Slime2", game.Run("wait 2"));
+            shown = game.Run("wait 3");
+            var counters = Object.FindObjectsOfType<WaveCounter>().Select(c => (Animator)Engine.Get(c, "animator")).ToArray();
+            Assert.Equal(3, counters.Length);
+            Assert.True(counters[0].GetBool("Filled") && counters[1].IsTriggerSet("Fill") && !counters[2].IsTriggerSet("Fill"));
+            Assert.Matches(@"enemyPath/battlePosition/Slime3/.*/numericValue ""-5""", shown);
+            Assert.Matches(@"enemyPath#2/battlePosition/Slime4/.*/numericValue ""-5""", shown);
+        }
+
+        [Fact]
+        public void EnemiesAttackWhenTheirActionAnimationEndsAndAHealRaisesTheHealth()
+        {
+            var game = Battle(2, "+9 Heal");
+            var shown = game.Run("wait 12");
+            var health = Health(shown);
+            Assert.InRange(health, 91, 99);
+
+            Assert.Equal(100, Health(game.Run("drag " + Spell(shown, 0) + " " + Target(shown, "Player1"))));
+        }
+
+        [Fact]
+        public void PauseStopsTheBattleUntilResumedAndItsMainMenuLeavesForTheWorldMap()
+        {
+            var game = Battle(2);
+            game.Run("wait 5");
+            var shown = game.Run("click Root/PauseButtonView");
+            Assert.Contains("Root/PauseMenuView/menu/resumeButton [button]", shown);
+            Assert.Equal(shown, game.Run("wait 20"));
+
+            Assert.DoesNotContain("resumeButton", game.Run("click Root/PauseMenuView/menu/resumeButton"));
+            Assert.True(Health(game.Run("wait 10")) < Health(shown));
+
+            game.Run("click Root/PauseButtonView");
+            Assert.Contains("WorldMap requested", game.Run("click Root/PauseMenuView/menu/mainMenuButton"));
+        }
+    }
+}

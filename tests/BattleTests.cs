@@ -33,13 +33,18 @@ namespace Tests
                 game.Run("console LevelCompleteUpToInclusive Challenge_Level_" + (level - 1));
                 game.Run("click Root/SplashView/startButton");
             }
-            if (spells.Length > 0)
+            if (spells.Length > 0) Rig(spells);
+            return game;
+        }
+
+        /// <summary>Replaces the pool with the given spells, as the tutorial's SetManaPool does.</summary>
+        internal static void Rig(params string[] spells)
+        {
             {
                 var rigged = spells.Select(s => new RiggedSpell(s.Substring(0, 1), s.Contains(' ') ? s.Split(' ')[1] : "Attack", int.Parse(s.Substring(1).Split(' ')[0])));
                 Binder().Unbind<IManaPool>();
                 Binder().Bind<IManaPool>().ToValue(new Arithmagic.Game.Model.ManaPool(new RiggedSpellGenerator(rigged), 0, spells.Length, null));
             }
-            return game;
         }
 
         internal static strange.extensions.injector.api.ICrossContextInjectionBinder Binder()
@@ -69,6 +74,26 @@ namespace Tests
             Assert.Contains("BattleView/playerPath/battlePosition/Player1/", shown);
             Assert.Matches(Slime + "\"1\"", shown);
             Assert.Matches(@"Spell Container 0/[+-] \d+ \[drop\]", shown);
+        }
+
+        /// <summary>An entity's shield as its tokens read.</summary>
+        private static string Shield(string shown, string entity)
+            => string.Join(" ", Regex.Matches(shown, "/" + entity + "/shieldCanvas\\S*(?:Value|Text) \"([^\"]*)\"").Select(m => m.Groups[1].Value));
+
+        [Fact]
+        public void EquationShieldsShowTheirTermsAndACastFillsTheirBlanks()
+        {
+            var game = Battle(1);
+            StaticSceneTransitionData.GameLevelReference = "Challenge_Level_32";
+            game.Run("console ReloadScene");
+            Rig("+1");
+            var shown = game.Run("wait 5");
+            Assert.Matches(@"^-?\d+ _ _ = -?\d+$", Shield(shown, "SwampSlime2"));
+            Assert.Matches(@"^-?\d+ [+-] -?\d+$", Shield(shown, "SwampSlime3"));
+            Assert.Matches(@"^-?\d+$", Shield(shown, "SwampSlime4"));
+
+            shown = game.Run("drag " + Spell(shown, 0) + " " + Target(shown, "SwampSlime2"));
+            Assert.Matches(@"^-?\d+ \+ 1 = -?\d+$", Shield(shown, "SwampSlime2"));
         }
 
         [Fact]
@@ -143,9 +168,9 @@ namespace Tests
         public void EnemiesAttackWhenTheirActionAnimationEndsAndAHealRaisesTheHealth()
         {
             var game = Battle(2, "+9 Heal");
-            var shown = game.Run("wait 12");
-            var health = Health(shown);
-            Assert.InRange(health, 91, 99);
+            var shown = game.Run("wait 6");
+            for (int i = 0; i < 20 && Health(shown) == 100; i++) shown = game.Run("wait 0.2");
+            Assert.InRange(Health(shown), 98, 99);
 
             Assert.Equal(100, Health(game.Run("drag " + Spell(shown, 0) + " " + Target(shown, "Player1"))));
         }

@@ -13,7 +13,8 @@ namespace Arithmagic.Game.View
 
         public void Initialize(ShieldVisualToken modelToken)
         {
-            variableValue.text = modelToken.Value;
+            // An unfilled blank comes as an empty value and shows as "_".
+            variableValue.text = modelToken.Value.Length > 0 ? modelToken.Value : "_";
         }
 
         public void Destroy()

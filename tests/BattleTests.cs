@@ -1,11 +1,14 @@
 using System.Linq;
 using System.Text.RegularExpressions;
+using Arithmagic;
 using Arithmagic.Common;
+using Arithmagic.Game;
 using Arithmagic.Data;
 using Arithmagic.Data.Models;
 using Arithmagic.Game.Level;
 using Arithmagic.Game.Level.View;
 using Arithmagic.Game.Model;
+using Model = Arithmagic.Game.Model;
 using Arithmagic.Game.View;
 using strange.extensions.context.impl;
 using UnityEngine;
@@ -33,17 +36,17 @@ namespace Tests
                 game.Run("console LevelCompleteUpToInclusive Challenge_Level_" + (level - 1));
                 game.Run("click Root/SplashView/startButton");
             }
-            if (spells.Length > 0) Rig(spells);
+            if (spells.Length > 0) Rig(spells.Length, spells);
             return game;
         }
 
         /// <summary>Replaces the pool with the given spells, as the tutorial's SetManaPool does.</summary>
-        internal static void Rig(params string[] spells)
+        internal static void Rig(int max, params string[] spells)
         {
             {
                 var rigged = spells.Select(s => new RiggedSpell(s.Substring(0, 1), s.Contains(' ') ? s.Split(' ')[1] : "Attack", int.Parse(s.Substring(1).Split(' ')[0])));
                 Binder().Unbind<IManaPool>();
-                Binder().Bind<IManaPool>().ToValue(new Arithmagic.Game.Model.ManaPool(new RiggedSpellGenerator(rigged), 0, spells.Length, null));
+                Binder().Bind<IManaPool>().ToValue(new Model.ManaPool(new RiggedSpellGenerator(rigged), 0, max, null));
             }
         }
 
@@ -86,7 +89,7 @@ namespace Tests
             var game = Battle(1);
             StaticSceneTransitionData.GameLevelReference = "Challenge_Level_32";
             game.Run("console ReloadScene");
-            Rig("+1");
+            Rig(1, "+1");
             var shown = game.Run("wait 5");
             Assert.Matches(@"^-?\d+ _ _ = -?\d+$", Shield(shown, "SwampSlime2"));
             Assert.Matches(@"^-?\d+ [+-] -?\d+$", Shield(shown, "SwampSlime3"));
@@ -162,6 +165,67 @@ namespace Tests
             Assert.True(counters[0].GetBool("Filled") && counters[1].IsTriggerSet("Fill") && !counters[2].IsTriggerSet("Fill"));
             Assert.Matches(@"enemyPath/battlePosition/Slime3/.*/numericValue ""-5""", shown);
             Assert.Matches(@"enemyPath#2/battlePosition/Slime4/.*/numericValue ""-5""", shown);
+        }
+
+        [Fact]
+        public void AFullStackChangesTheShieldAndADivisionLeavesARemainderShield()
+        {
+            var game = Battle(2, "+1", "+1", "+1", "+1", "/2");
+            var shown = game.Run("wait 4");
+            for (int slot = 0; slot < 3; slot++) game.Run("drag " + Spell(shown, slot) + " " + Target(shown, "Slime2"));
+            Assert.Equal("-5", Shield(game.Run("show"), "Slime2"));
+            Assert.Equal("-1", Shield(game.Run("drag " + Spell(shown, 3) + " " + Target(shown, "Slime2")), "Slime2"));
+
+            // -1 / 2 leaves -1: a remainder shield stacks behind, and the broken one goes without a kill.
+            Assert.Equal("-1 -1", Shield(game.Run("drag " + Spell(shown, 4) + " " + Target(shown, "Slime2")), "Slime2"));
+            Assert.Equal("-1", Shield(game.Run("wait 1"), "Slime2"));
+        }
+
+        [Fact]
+        public void ACastIsRefusedWhileCastingIsOffAndADivisionByZeroClearsThePool()
+        {
+            var game = Battle(2, "+2", "/0", "-1");
+            var shown = game.Run("wait 4");
+            Binder().GetInstance<IGameRules>().Toggle(GameRules.SpellCast, false);
+            game.Run("drag " + Spell(shown, 0) + " " + Target(shown, "Slime2"));
+            Assert.Equal(new[] { "+ 2", "/ 0", "- 1" }, Spells(game.Run("wait 0.5")));
+
+            Binder().GetInstance<IGameRules>().Toggle(GameRules.SpellCast, true);
+            game.Run("drag " + Spell(shown, 1) + " " + Target(shown, "Slime2"));
+            shown = game.Run("wait 0.5");
+            Assert.Empty(Spells(shown));
+            Assert.Equal("-5", Shield(shown, "Slime2"));
+        }
+
+        [Fact]
+        public void EnemyActionsChangeEatProtectAndAStunStopsThem()
+        {
+            var game = Battle(2);
+            Rig(2, "+1", "+2", "+3");
+            var health = Health(game.Run("wait 4"));
+            var take = Binder().GetInstance<EntityTakeActionSignal>();
+            var pool = Binder().GetInstance<IManaPool>();
+            var battle = Binder().GetInstance<IBattle>();
+            GameState State() => new GameState(SystemTime.Now, new int[0], new[] { 1 }, pool.AllSpells.ToList());
+
+            // A stun pauses the enemy's own actions, so only the actions given here follow.
+            var stun = new Model.Spell(99, BRATETEC.Operator.Addition, new SpellEffect(SpellType.Stun, 30000), 1, OwnableReference.BasicAdditionSpell);
+            Assert.Single(battle.HitWithSpell(2, SystemTime.Now, stun).AddedStatusEffects);
+
+            take.Dispatch(new Model.SpellChangeBehaviour(2).GetAction(State()));
+            Assert.Equal(2, Spells(game.Run("show")).Length);
+            var spells = Spells(game.Run("wait 1"));
+            Assert.Contains("+ 3", spells);
+            Assert.Equal(2, spells.Length);
+
+            take.Dispatch(new Model.SpellEatBehaviour(2).GetAction(State()));
+            Assert.Single(Spells(game.Run("wait 1")));
+
+            take.Dispatch(new Model.ProtectBehaviour(2, 1).GetAction(State()));
+            Assert.NotNull(battle.HitWithSpell(2, SystemTime.Now, stun).ShieldUpdate);
+            game.Run("wait 1");
+            Assert.Null(battle.HitWithSpell(2, SystemTime.Now, stun).ShieldUpdate);
+            Assert.Equal(health, Health(game.Run("wait 8")));
         }
 
         [Fact]

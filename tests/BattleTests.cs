@@ -6,6 +6,7 @@ using Arithmagic.Game;
 using Arithmagic.Data;
 using Arithmagic.Data.Models;
 using Arithmagic.Game.Level;
+using Arithmagic.Game.Level.Model;
 using Arithmagic.Game.Level.View;
 using Arithmagic.Game.Model;
 using Model = Arithmagic.Game.Model;
@@ -165,6 +166,12 @@ namespace Tests
             Assert.True(counters[0].GetBool("Filled") && counters[1].IsTriggerSet("Fill") && !counters[2].IsTriggerSet("Fill"));
             Assert.Matches(@"enemyPath/battlePosition/Slime3/.*/numericValue ""-5""", shown);
             Assert.Matches(@"enemyPath#2/battlePosition/Slime4/.*/numericValue ""-5""", shown);
+
+            // A boss wave stops the music.
+            var music = ((Component)Engine.Get(Object.FindObjectOfType<BattleView>(), "music")).GetComponent<AudioSource>();
+            Assert.True(music.isPlaying);
+            Binder().GetInstance<NewWaveSignal>().Dispatch(new LevelViewInfo.WaveData(true));
+            Assert.False(music.isPlaying);
         }
 
         [Fact]

@@ -27,6 +27,9 @@ namespace Host
                     break;
                 case nameof(SceneName.DeckBuilder): DeckBuilder(); break;
                 case nameof(SceneName.SkillUpgrade): SkillUpgrade(); break;
+                case nameof(SceneName.Level):
+                    Level();
+                    break;
                 default:
                     output.WriteLine("[scene] " + name + " requested (level " + StaticSceneTransitionData.GameLevelReference
                         + ", zone " + StaticSceneTransitionData.BattleZone + "); this scene is not joined yet");

@@ -1,4 +1,5 @@
 using Arithmagic;
+using Arithmagic.Common;
 using Host;
 using UnityEngine;
 using Xunit;
@@ -20,6 +21,13 @@ namespace Tests
             foreach (var line in console) game.Run("console " + line);
             printed = game.Run("click Root/SplashView/startButton");
             return game;
+        }
+
+        private static void AssertLevel(string level, BattleZoneName zone, string printed)
+        {
+            Assert.Contains("== Level ==", printed);
+            Assert.Equal(level, StaticSceneTransitionData.GameLevelReference);
+            Assert.Equal(zone, StaticSceneTransitionData.BattleZone);
         }
 
         [Fact]
@@ -51,7 +59,7 @@ namespace Tests
         {
             var game = Map("normalDifficultyButton", out var printed, "LevelCompleteUpToInclusive Challenge_Level_5");
             Assert.Contains("playerMessageTitle \"Controls Update\"", printed);
-            Assert.Contains("Level requested (level Challenge_Level_1, zone Forest1)", game.Run("click Root/WorldMapView/playerMessage/playerMessageOkButton"));
+            AssertLevel("Challenge_Level_1", BattleZoneName.Forest1, game.Run("click Root/WorldMapView/playerMessage/playerMessageOkButton"));
 
             game = game.Restart();
             Assert.DoesNotContain("playerMessage", game.Run("click Root/SplashView/startButton"));
@@ -71,7 +79,7 @@ namespace Tests
             Assert.DoesNotContain(Levels + "Level12/LevelButton/levelAnimator [Accessible", game.Run("click " + Levels + "Level12/LevelButton"));
             Assert.Contains(Levels + "Level3/LevelButton/levelAnimator [Accessible, Selected]", game.Run("click " + Levels + "Level3/LevelButton"));
             game.Run("click " + Levels + "Level11/LevelButton");
-            Assert.Contains("Level requested (level Challenge_Level_11, zone Dungeon1)", game.Run("click Root/WorldMapView/playButton"));
+            AssertLevel("Challenge_Level_11", BattleZoneName.Dungeon1, game.Run("click Root/WorldMapView/playButton"));
         }
 
         [Fact]

@@ -54,7 +54,30 @@ namespace Host
             Get<ButtonWrapper>(menu, "resumeButton").transform.SetParent(Get<GameObject>(menu, "menu").transform, false);
             Get<ButtonWrapper>(menu, "mainMenuButton").transform.SetParent(Get<GameObject>(menu, "menu").transform, false);
             Add<CheatView>(root, "CheatView");
+            Results(Add<LevelCompleteView>(root, "LevelCompleteView"));
             root.SetActive(true);
+        }
+
+        /// <summary>The results screen: its content holds the won/lost texts, the lines and the buttons.</summary>
+        private static void Results(LevelCompleteView view)
+        {
+            var content = Get<GameObject>(view, "content").transform;
+            Get<GameObject>(view, "youWonText").AddComponent<Text>().text = "You won!";
+            Get<GameObject>(view, "youLostText").AddComponent<Text>().text = "You lost";
+            Get<Text>(view, "skillPointHintText").transform.SetParent(Get<GameObject>(view, "skillPointHint").transform, false);
+            foreach (var field in new[] { "youWonText", "youLostText", "skillPointHint", "achievementsContainer", "ownablesContainer", "tryAgainButton", "nextLevelButton", "homeButton" })
+                Get<GameObject>(view, field).transform.SetParent(content, false);
+            Get<GameObject>(view, "homeButtonNotificationBubble").transform.SetParent(Get<GameObject>(view, "homeButton").transform, false);
+            Get<GameObject>(view, "homeButtonNotificationBubble").AddComponent<Text>().text = "!";
+            Click(Get<GameObject>(view, "tryAgainButton").AddComponent<Button>(), view, "ClickTryAgain");
+            Click(Get<GameObject>(view, "nextLevelButton").AddComponent<Button>(), view, "ClickNextLevel");
+            Click(Get<GameObject>(view, "homeButton").AddComponent<Button>(), view, "ClickMainMenu");
+            var achievement = Engine.CreatePrefab("AchievementLine");
+            achievement.AddComponent<ResultsAchievementLineView>();
+            Set(Get<PrefabInstantiator>(view, "achievementsContainer"), "prefab", achievement);
+            var ownable = Engine.CreatePrefab("OwnableLine");
+            ownable.AddComponent<ResultsOwnableGrantedLineView>();
+            Set(Get<PrefabInstantiator>(view, "ownablesContainer"), "prefab", ownable);
         }
 
         /// <summary>A battle zone: the battle view with one player lane and three enemy lanes, and the wave counter.</summary>

@@ -15,6 +15,7 @@ using strange.extensions.command.impl;
 using strange.extensions.context.api;
 using strange.extensions.context.impl;
 using strange.extensions.injector.api;
+using Arithmagic.Marketing;
 using UnityEngine;
 
 /// <summary>
@@ -103,8 +104,18 @@ public class LevelContext : MVCSContext {
             .To<LevelCheckStateCommand>()
             .To<CountPerfectsCommand>()
             .To<GrantEnemyDropsCommand>();
-        // The results screen's GameOverCommand follows here once the end of a battle is joined.
-        commandBinder.Bind<GameOverSignal>().To<CheckAchievementsCommand>();
+        // The achievements are completed before GameOverCommand reads them for the results; what
+        // the battle granted and completed is then saved.
+        commandBinder.Bind<GameOverSignal>()
+            .To<CheckAchievementsCommand>()
+            .To<GameOverCommand>()
+            .To<PersistDataCommand>()
+            .InSequence();
+        injectionBinder.Bind<MTVShowFinalResultsSignal>().ToSingleton();
+        mediationBinder.Bind<Arithmagic.Game.Level.View.LevelCompleteView>().To<Arithmagic.Game.Level.View.LevelCompleteMediator>();
+        mediationBinder.Bind<VideoEndView>().To<VideoEndMediator>();
+        commandBinder.Bind<SameLevelSignal>().To<SameLevelCommand>();
+        commandBinder.Bind<NextLevelSignal>().To<NextLevelCommand>();
         commandBinder.Bind<ManaPoolToggleGenerationSignal>().To<ManaPoolToggleGenerationCommand>();
         commandBinder.Bind<MTVPauseMenuToggleOpenSignal>().To<PauseOrResumeGameCommand>();
 

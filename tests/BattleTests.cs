@@ -55,16 +55,16 @@ namespace Tests
             => ((MVCSContext)Object.FindObjectOfType<LevelRoot>().context).injectionBinder;
 
         /// <summary>The path of the spell shown in a pool slot ("" if none).</summary>
-        private static string Spell(string shown, int slot)
+        internal static string Spell(string shown, int slot)
             => Regex.Match(shown, @"^(Root/ManaPoolView/container/Spell Container " + slot + @"/(?:/ )?[^/\n]+) \[drop\]$", RegexOptions.Multiline).Groups[1].Value;
 
-        private static string Target(string shown, string entity)
+        internal static string Target(string shown, string entity)
             => Regex.Match(shown, @"^(\S*/" + entity + @"/targetCanvasContainer/\S+) \[drop\]$", RegexOptions.Multiline).Groups[1].Value;
 
         private static string[] Spells(string shown)
             => Regex.Matches(shown, @"Spell Container \d+/((?:/ )?[^/\n]+) \[drop\]").Select(m => m.Groups[1].Value).ToArray();
 
-        private static int Health(string shown)
+        internal static int Health(string shown)
             => int.Parse(Regex.Match(shown, "healthText \"(-?\\d+)/").Groups[1].Value);
 
         [Fact]

@@ -57,6 +57,8 @@ namespace Tests
             Assert.Contains(Results + "tryAgainButton [button]", shown);
             Assert.DoesNotContain(Results + "homeButton", shown);
             Assert.Contains("GameLevel_Challenge_Level_2_LevelComplete", File.ReadAllText(game.PrefsFile));
+            // Every shield was broken exactly, so each of the six enemies counted as a perfect.
+            Assert.Equal(6, Engine.Get(BattleTests.Binder().GetInstance<IPerfectCounter>(), "numPerfects"));
 
             game.Run("click " + Results + "nextLevelButton");
             Assert.Equal("Challenge_Level_3", StaticSceneTransitionData.GameLevelReference);

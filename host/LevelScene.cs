@@ -54,6 +54,10 @@ namespace Host
             Get<ButtonWrapper>(menu, "resumeButton").transform.SetParent(Get<GameObject>(menu, "menu").transform, false);
             Get<ButtonWrapper>(menu, "mainMenuButton").transform.SetParent(Get<GameObject>(menu, "menu").transform, false);
             Add<CheatView>(root, "CheatView");
+            // The level script's tutorial: its text box, hidden until a step shows, and the pointing hand.
+            var tutorial = Add<TutorialView>(root, "TutorialView");
+            Get<Text>(tutorial, "tutorialText").transform.SetParent(Get<GameObject>(tutorial, "panel").transform, false);
+            Get<GameObject>(tutorial, "panel").SetActive(false);
             root.SetActive(true);
         }
 

@@ -108,6 +108,18 @@ public class LevelContext : MVCSContext {
         commandBinder.Bind<ManaPoolToggleGenerationSignal>().To<ManaPoolToggleGenerationCommand>();
         commandBinder.Bind<MTVPauseMenuToggleOpenSignal>().To<PauseOrResumeGameCommand>();
 
+        // The level's script: each signal that a script line names also runs FTUEScriptCommand,
+        // and the tutorial view shows the steps.
+        injectionBinder.Bind<IFTUELogic>().To<FTUELogic>().ToSingleton();
+        injectionBinder.Bind<MTVShowTutorialSignal>().ToSingleton();
+        injectionBinder.Bind<MTVCancelTutorialSignal>().ToSingleton();
+        mediationBinder.Bind<Arithmagic.Game.Level.View.TutorialView>().To<Arithmagic.Game.Level.View.TutorialMediator>();
+        commandBinder.Bind<MTVSetLevelSignal>().To<FTUEScriptCommand>();
+        commandBinder.Bind<ConsumeSpellSignal>().To<FTUEScriptCommand>();
+        commandBinder.Bind<ManaPoolUpdateSignal>().To<FTUEScriptCommand>();
+        commandBinder.Bind<ManaPoolReplaceSpellSignal>().To<FTUEScriptCommand>();
+        commandBinder.Bind<ManaPoolReplaceOtherSpellSignal>().To<FTUEScriptCommand>();
+
         injectionBinder.GetInstance<StartSignal>().Dispatch();
         BindLevel();
         injectionBinder.GetInstance<InitializeGameSignal>().Dispatch();

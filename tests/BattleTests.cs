@@ -41,10 +41,14 @@ namespace Tests
             return game;
         }
 
-        /// <summary>Replaces the pool with the given spells, as the tutorial's SetManaPool does.</summary>
+        /// <summary>
+        /// Replaces the pool with the given spells, as the tutorial's SetManaPool does, and keeps
+        /// the level's script from starting (so it neither swaps the pool nor switches rules off).
+        /// </summary>
         internal static void Rig(int max, params string[] spells)
         {
             {
+                ((MVCSContext)Object.FindObjectOfType<LevelRoot>().context).commandBinder.Unbind<MTVSetLevelSignal>();
                 var rigged = spells.Select(s => new RiggedSpell(s.Substring(0, 1), s.Contains(' ') ? s.Split(' ')[1] : "Attack", int.Parse(s.Substring(1).Split(' ')[0])));
                 Binder().Unbind<IManaPool>();
                 Binder().Bind<IManaPool>().ToValue(new Model.ManaPool(new RiggedSpellGenerator(rigged), 0, max, null));

@@ -15,6 +15,9 @@ namespace Arithmagic.Game.Level
         [Inject]
         public ManaPoolToggleGenerationSignal manaPoolToggleGenerationSignal { get; set; }
 
+        [Inject]
+        public MTVSetLevelSignal setLevelSignal { get; set; }
+
         #endregion Injected Properties
 
         #region Methods
@@ -22,10 +25,11 @@ namespace Arithmagic.Game.Level
         public override void Execute()
         {
             // Waits 2 seconds before resuming. GameManager is the scheduler, so the delay does not
-            // depend on this command object living on. The mana pool, made paused, starts with the
-            // battle.
+            // depend on this command object living on. The level's script starts first, then the
+            // mana pool, made paused, starts with the battle.
             GameManager.Instance.Schedule(2f, () =>
             {
+                this.setLevelSignal.Dispatch();
                 this.encounterResumeSignal.Dispatch();
                 this.manaPoolToggleGenerationSignal.Dispatch(true);
             });

@@ -12,4 +12,9 @@ namespace Arithmagic.Game.Level
     /// Hides the tutorial step that is showing.
     /// </summary>
     public class MTVCancelTutorialSignal : Signal { }
+
+    /// <summary>
+    /// The level is set and its battle begins; the level scripts' first lines wait for it.
+    /// </summary>
+    public class MTVSetLevelSignal : Signal { }
 }

@@ -103,10 +103,13 @@ namespace Tests
             game.Run("console LevelCompleteUpToInclusive Challenge_Level_5");
             game.Run("click Root/SplashView/startButton");
             game.Run("click Root/WorldMapView/playButton");
-            BattleTests.Rig(6, "+5", "+6", "+7", "+8", "+9", "+10");
+            // Slimes' shields lie between -10 and -5 or 5 and 10: a spell of each breaks one.
+            BattleTests.Rig(12, Enumerable.Range(5, 6).SelectMany(n => new[] { "+" + n, "-" + n }).ToArray());
             var shown = game.Run("wait 4");
-            var shield = System.Text.RegularExpressions.Regex.Match(shown, @"Slime2/.*/numericValue ""-(\d+)""").Groups[1].Value;
-            var slot = Enumerable.Range(0, 6).First(s => BattleTests.Spell(shown, s).EndsWith("+ " + shield));
+            for (int i = 0; i < 30 && BattleTests.Target(shown, "Slime2") == ""; i++) shown = game.Run("wait 0.5");
+            var shield = int.Parse(System.Text.RegularExpressions.Regex.Match(shown, @"Slime2/.*/numericValue ""(-?\d+)""").Groups[1].Value);
+            var spell = (shield < 0 ? "+ " : "- ") + System.Math.Abs(shield);
+            var slot = Enumerable.Range(0, 12).First(s => BattleTests.Spell(shown, s).EndsWith(spell));
 
             game.Run("drag " + BattleTests.Spell(shown, slot) + " " + BattleTests.Target(shown, "Slime2"));
             game.Run("wait 0.2");

@@ -45,12 +45,6 @@ namespace Arithmagic
             // into each command.
             commandBinder.Bind<PersistDataSignal>().To<PersistDataCommand>();
             commandBinder.Bind<VTMVolumeChangeSignal>().To<SetVolumeCommand>();
-            commandBinder.Bind<QuitSignal>().To<QuitCommand>();
-            commandBinder.Bind<VTMChangedDifficultySignal>().To<SetDifficultyCommand>();
-            commandBinder.Bind<NativeBackButtonSignal>().To<ShowSettingsCommand>();
-            // The settings screen and other views can inject MainMenuSignal; it leads to the
-            // world map.
-            commandBinder.Bind<MainMenuSignal>().To<MainMenuCommand>();
         }
     }
 }

@@ -1,9 +1,11 @@
 using Arithmagic;
 using Arithmagic.Common;
+using Arithmagic.Common.Signals;
 using Arithmagic.DeckBuilder;
 using Arithmagic.DeckBuilder.Model;
 using Arithmagic.DeckBuilder.View;
 using Arithmagic.Model;
+using Arithmagic.PauseMenu;
 using Arithmagic.View;
 using strange.extensions.command.api;
 using strange.extensions.command.impl;
@@ -74,6 +76,13 @@ public class DeckBuilderContext : MVCSContext {
         commandBinder.Bind<VTMRemoveFromDeckRequest>().To<RemoveFromDeckCommand>();
         commandBinder.Bind<VTMViewSpellInfoRequest>().To<ViewSpellInfoCommand>();
         commandBinder.Bind<VTMPurchaseRequest>().To<PurchaseCommand>();
+
+        // The settings panel's quit and difficulty change, the back key, and the way back to the
+        // map.
+        commandBinder.Bind<QuitSignal>().To<QuitCommand>();
+        commandBinder.Bind<VTMChangedDifficultySignal>().To<SetDifficultyCommand>();
+        commandBinder.Bind<NativeBackButtonSignal>().To<ShowSettingsCommand>();
+        commandBinder.Bind<MainMenuSignal>().To<MainMenuCommand>();
 
         // Dispatched last, so every binding above already exists when the commands run.
         injectionBinder.GetInstance<StartSignal>().Dispatch();

@@ -3,6 +3,7 @@ using Arithmagic;
 using Arithmagic.Data;
 using Arithmagic.Data.Models;
 using Arithmagic.Common;
+using Arithmagic.Common.Signals;
 using Arithmagic.Game;
 using Arithmagic.Game.Level;
 using Arithmagic.Game.Level.Model;
@@ -118,6 +119,9 @@ public class LevelContext : MVCSContext {
         commandBinder.Bind<NextLevelSignal>().To<NextLevelCommand>();
         commandBinder.Bind<ManaPoolToggleGenerationSignal>().To<ManaPoolToggleGenerationCommand>();
         commandBinder.Bind<MTVPauseMenuToggleOpenSignal>().To<PauseOrResumeGameCommand>();
+        // The pause menu's way back to the map; the back key opens and shuts the pause menu.
+        commandBinder.Bind<MainMenuSignal>().To<MainMenuCommand>();
+        commandBinder.Bind<NativeBackButtonSignal>().To<TogglePauseMenuCommand>();
 
         // The level's script: each signal that a script line names also runs FTUEScriptCommand,
         // and the tutorial view shows the steps.

@@ -27,7 +27,7 @@ namespace Arithmagic
         {
             // The linear slider value becomes decibels. 0 maps to 0.001, which is about -60 dB,
             // and 1 maps to 0 dB. For example, 0.5 is about -6 dB.
-            var logVolume = Mathf.Log(Mathf.Lerp(0.001f, 1f, newVolume)) * 20;
+            var logVolume = Mathf.Log10(Mathf.Lerp(0.001f, 1f, newVolume)) * 20;
             GlobalData.Instance.audioMixer.SetFloat(parameterName.ToString(), logVolume);
 
             // The linear value is stored, not the dB value, formatted with the current culture.

@@ -1,6 +1,8 @@
 using Arithmagic;
 using Arithmagic.Common;
+using Arithmagic.Common.Signals;
 using Arithmagic.Model;
+using Arithmagic.PauseMenu;
 using Arithmagic.SkillUpgrade;
 using Arithmagic.SkillUpgrade.View;
 using Arithmagic.View;
@@ -53,6 +55,13 @@ public class SkillUpgradeContext : MVCSContext {
             .InSequence();
 
         commandBinder.Bind<VTMPurchaseRequest>().To<PurchaseCommand>();
+
+        // The settings panel's quit and difficulty change, the back key, and the way back to the
+        // map.
+        commandBinder.Bind<QuitSignal>().To<QuitCommand>();
+        commandBinder.Bind<VTMChangedDifficultySignal>().To<SetDifficultyCommand>();
+        commandBinder.Bind<NativeBackButtonSignal>().To<ShowSettingsCommand>();
+        commandBinder.Bind<MainMenuSignal>().To<MainMenuCommand>();
 
         // Dispatched last, so every binding above already exists when the commands run.
         injectionBinder.GetInstance<StartSignal>().Dispatch();

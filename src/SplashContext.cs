@@ -35,6 +35,10 @@ public class SplashContext : MVCSContext {
         // Required to fire off the splash stuff
         CommonBindings.Register(injectionBinder, mediationBinder, commandBinder);
 
+        // The settings screen and other views can inject MainMenuSignal, so it is bound as one
+        // shared instance.
+        injectionBinder.Bind<MainMenuSignal>().ToSingleton();
+
         injectionBinder.Bind<MTVShowDifficultySelectSignal>().ToSingleton();
 
         mediationBinder.Bind<SplashView>().To<SplashMediator>();
@@ -49,10 +53,18 @@ public class SplashContext : MVCSContext {
         commandBinder.Bind<StartGameSignal>()
             .To<StartGameCommand>();
 
+        commandBinder.Bind<QuitSignal>()
+            .To<QuitCommand>();
+
         // The first difficulty choice saves and then starts; a later change in settings goes
         // through SetDifficultyCommand.
         commandBinder.Bind<VTMDifficultySelectedSignal>()
             .To<SelectInitialDifficultyCommand>();
+        commandBinder.Bind<VTMChangedDifficultySignal>()
+            .To<SetDifficultyCommand>();
+
+        commandBinder.Bind<NativeBackButtonSignal>()
+            .To<ShowSettingsCommand>();
 
         // Fire off the splash screen
         StartSignal splashScreenSignal = injectionBinder.GetInstance<StartSignal>();

@@ -1,7 +1,9 @@
 using Arithmagic;
 using Arithmagic.Common;
+using Arithmagic.Common.Signals;
 using Arithmagic.Game.Model;
 using Arithmagic.Model;
+using Arithmagic.PauseMenu;
 using Arithmagic.View;
 using Arithmagic.WorldMap;
 using strange.extensions.command.api;
@@ -59,6 +61,13 @@ public class WorldMapContext : MVCSContext {
         commandBinder.Bind<VTMRequestNotificationDataSignal>().To<CalculateNotificationDataCommand>();
         // On the map, choosing a difficulty is the easy-mode-complete modal's move to Challenge.
         commandBinder.Bind<Arithmagic.Common.Signals.VTMDifficultySelectedSignal>().To<GoToNormalAfterEasyModeCommand>();
+
+        // The settings panel's quit and difficulty change, the back key, and the way back to the
+        // map.
+        commandBinder.Bind<QuitSignal>().To<QuitCommand>();
+        commandBinder.Bind<VTMChangedDifficultySignal>().To<SetDifficultyCommand>();
+        commandBinder.Bind<NativeBackButtonSignal>().To<ShowSettingsCommand>();
+        commandBinder.Bind<MainMenuSignal>().To<MainMenuCommand>();
 
         // Dispatched last, so every binding above already exists when the commands run.
         injectionBinder.GetInstance<StartSignal>().Dispatch();

@@ -265,5 +265,16 @@ namespace Tests
             game.Run("click Root/PauseButtonView");
             Assert.Contains("== WorldMap ==", game.Run("click Root/PauseMenuView/menu/mainMenuButton"));
         }
+
+        [Fact]
+        public void TheBackKeyOpensThePauseMenuWhichPausesTheBattleAndShutsIt()
+        {
+            var game = Battle(2);
+            game.Run("wait 5");
+            var shown = game.Run("key Escape");
+            Assert.Contains("Root/PauseMenuView/menu/resumeButton [button]", shown);
+            Assert.Equal(shown, game.Run("wait 20"));
+            Assert.DoesNotContain("resumeButton", game.Run("key Escape"));
+        }
     }
 }

@@ -27,28 +27,28 @@ namespace Tests
         {
             var game = new Game();
             game.Run("click Root/SplashView/settingsButton");
-            game.Run("slide " + Menu + "/MasterVolume/slider 0.3");
+            game.Run("slide " + Menu + "/MasterVolume/slider 0.5");
 
             GlobalData.Instance.audioMixer.GetFloat("MasterVolume", out var decibels);
-            Assert.Equal(Mathf.Log(Mathf.Lerp(0.001f, 1f, 0.3f)) * 20, decibels, 3);
-            Assert.Equal("0.3", GameManager.Instance.PlayerSettingDataStore.Get(SettingKey.MasterVolume));
+            Assert.Equal(-6.01, decibels, 2);
+            Assert.Equal("0.5", GameManager.Instance.PlayerSettingDataStore.Get(SettingKey.MasterVolume));
 
             game = game.Restart();
             Assert.True(GlobalData.Instance.audioMixer.GetFloat("MasterVolume", out _) == false);
             game.Run("wait 0.3");
             GlobalData.Instance.audioMixer.GetFloat("MasterVolume", out decibels);
-            Assert.Equal(Mathf.Log(Mathf.Lerp(0.001f, 1f, 0.3f)) * 20, decibels, 3);
-            Assert.Contains(Menu + "/MasterVolume/slider [slider 0.3]", game.Run("click Root/SplashView/settingsButton"));
+            Assert.Equal(-6.01, decibels, 2);
+            Assert.Contains(Menu + "/MasterVolume/slider [slider 0.5]", game.Run("click Root/SplashView/settingsButton"));
         }
 
         [Fact]
-        public void ChangedDifficultyIsSavedOnCloseAndLeadsToTheWorldMap()
+        public void ChangedDifficultyIsSavedOnCloseAndTheTitleScreenStays()
         {
             var game = new Game();
             game.Run("click Root/SplashView/settingsButton");
             Assert.Contains("difficultySelection/label \"Challenge\"", game.Run("click " + Menu + "/difficultySelection/nextButton"));
 
-            Assert.Contains("== WorldMap ==", game.Run("click " + Menu + "/closeButton"));
+            Assert.Contains("== Splash ==", game.Run("click " + Menu + "/closeButton"));
             var settings = GameManager.Instance.PlayerSettingDataStore;
             Assert.Equal(GameDifficulty.Challenge, settings.GetEnum<GameDifficulty>(SettingKey.GameDifficulty));
             Assert.Equal("Challenge_Level_1", settings.Get(SettingKey.LastPlayedLevelReference));

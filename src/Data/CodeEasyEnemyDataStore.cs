@@ -89,7 +89,7 @@ namespace Arithmagic.Data
 
         private BehaviourConfiguration Attack(RandomValue frequency, RandomValue strength)
         {
-            // The attack factor is fixed at 1, and the next trigger is a fixed zero range.
+            // The attack weight is fixed at 1, and the critical hit bonus is a fixed zero range.
             return new BehaviourConfiguration(frequency, new AttackBehaviour(weight: 1, attackPower: strength, criticalHitDamageBonus: FixedRange(0, 0)));
         }
 

@@ -81,7 +81,7 @@ namespace Arithmagic.WorldMap
 
 			// Relax and challenge modes each track their own last animated index, so switching
 			// mode can replay the unlock animation.
-			var defeatedSettingKey = gameDifficulty == GameDifficulty.Relax ? SettingKey.LevelDefeatedRelaxMode : SettingKey.LevelDefeatedChallengeMode;
+			var defeatedSettingKey = gameDifficulty == GameDifficulty.Relax ? SettingKey.LastBossLevelDefeatedRelaxMode : SettingKey.LastBossLevelDefeatedChallengeMode;
 			int savedChallengeLevel = playerSettings.GetInt(defeatedSettingKey);
 
 			if (controlsUpdate)

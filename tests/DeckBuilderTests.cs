@@ -41,6 +41,7 @@ namespace Tests
             var shown = Enter().Run("show");
             Assert.Equal(15, shown.Split('\n').Count(l => l.Contains("deckSpellInstantiator/DeckSpell(Clone)") && l.Contains("\"BasicAdditionSpell\"")));
             Assert.Contains(View + "/deckView/totalText \"Total: 30\"", shown);
+            Assert.Contains(View + "/saveButton [button]", shown);
             Assert.Contains(Pool + "#2/deckSpellContainer/icon(Clone) \"BasicSubtractionSpell\"", shown);
             Assert.Contains(Pool + "#2/quantityInDeck \"15\"", shown);
             Assert.Contains(Pool + "#2/newIndicator \"new\"", shown);

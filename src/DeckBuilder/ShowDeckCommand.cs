@@ -37,6 +37,8 @@ namespace Arithmagic.DeckBuilder
             view.Initialize(logic.Deck, logic.Pool, purchaseData, logic.MinimumInDeck, purchaseTracker.CurrencyAvailable);
             // The shop is offered only once a purchase is open.
             view.ToggleShopButton(purchaseData.Count > 0);
+            // Set on the view too: at the start the mediator does not listen yet.
+            view.ToggleSaveableState(logic.Saveable);
             saveableStateUpdateSignal.Dispatch(logic.Saveable);
             showDeckSignal.Dispatch();
         }

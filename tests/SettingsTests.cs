@@ -100,8 +100,11 @@ namespace Tests
             Assert.Equal(1, owned.GetOrCreate(OwnableType.SkillPoint, OwnableReference.SkillPoint).Quantity);
             game.Run("console OwnableSetValue Currency SoftCurrency 40");
             Assert.Equal(40, owned.GetOrCreate(OwnableType.Currency, OwnableReference.SoftCurrency).Quantity);
-            Assert.Contains("Refused", game.Run("console OwnableSetValue Bogus SoftCurrency 1"));
-            Assert.Contains("Refused", game.Run("console SettingSetValue MasterVolume"));
+            game.Run("console OwnableSetValue Bogus SoftCurrency 1");
+            Assert.Equal(40, owned.GetOrCreate(OwnableType.Currency, OwnableReference.SoftCurrency).Quantity);
+            var volume = GameManager.Instance.PlayerSettingDataStore.Get(SettingKey.MasterVolume);
+            game.Run("console SettingSetValue MasterVolume");
+            Assert.Equal(volume, GameManager.Instance.PlayerSettingDataStore.Get(SettingKey.MasterVolume));
             Assert.Contains("Root/SplashView/startButton", game.Run("console DebugThrowException"));
 
             game.Run("console LevelComplete Relax_Level_1");

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Opencoding.CommandHandlers;
-using Opencoding.Shared;
 
 namespace Opencoding.CommandHandlerSystem
 {
@@ -79,9 +78,6 @@ namespace Opencoding.CommandHandlerSystem
             handlers.RemoveAll(h => ReferenceEquals(h.Owner, obj));
         }
 
-        /// <summary>Stand-in only: the names of the registered commands, in order of registration.</summary>
-        public static IEnumerable<string> Names => handlers.Where(IsAlive).Select(h => h.Name).ToList();
-
         /// <summary>
         /// Stand-in only: runs one typed line ("Name arg1 arg2 ..."; "quotes" keep spaces in an
         /// argument) and returns what happened. The name is matched without regard to case and
@@ -91,13 +87,6 @@ namespace Opencoding.CommandHandlerSystem
         /// leaves this method.
         /// </summary>
         public static string Run(string line)
-        {
-            string result = RunLine(line);
-            ConsoleHistory.Add(line, result);
-            return result;
-        }
-
-        private static string RunLine(string line)
         {
             List<string> words;
             try
@@ -249,23 +238,6 @@ namespace Opencoding.CommandHandlers
             if (target == typeof(bool)) return "true or false";
             if (target == typeof(string)) return "text";
             return target.Name;
-        }
-    }
-}
-
-namespace Opencoding.Shared
-{
-    /// <summary>Stand-in: the console's record of the lines run and what came of them.</summary>
-    public static class ConsoleHistory
-    {
-        private static readonly List<string> lines = new List<string>();
-
-        public static IReadOnlyList<string> Lines => lines;
-
-        internal static void Add(string line, string result)
-        {
-            lines.Add("> " + line);
-            lines.Add(result);
         }
     }
 }

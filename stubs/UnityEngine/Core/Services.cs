@@ -39,7 +39,6 @@ namespace UnityEngine
         /// <summary>Stand-in only: set by Quit; the host ends when it sees it.</summary>
         public static bool QuitRequested { get; set; }
 
-        public static string version => "1.0";
         public static string identifier => "game";
         public static bool isEditor => false;
         public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;

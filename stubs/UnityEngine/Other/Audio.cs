@@ -27,9 +27,6 @@ namespace UnityEngine
 
         public bool mute { get; set; }
 
-        /// <summary>Stand-in only: the clip last played with PlayOneShot.</summary>
-        public AudioClip lastOneShot { get; private set; }
-
         public bool isPlaying
         {
             get
@@ -50,9 +47,9 @@ namespace UnityEngine
 
         public void Pause() => playing = false;
 
-        public void PlayOneShot(AudioClip clip) => lastOneShot = clip;
+        public void PlayOneShot(AudioClip clip) { }
 
-        public void PlayOneShot(AudioClip clip, float volumeScale) => lastOneShot = clip;
+        public void PlayOneShot(AudioClip clip, float volumeScale) { }
     }
 }
 

@@ -12,9 +12,6 @@ namespace UnityEngine
 
         public bool isPlaying => playing;
 
-        /// <summary>Stand-in only: how many particles Emit was asked for in all.</summary>
-        public int emittedCount { get; private set; }
-
         public MainModule main => new MainModule(this);
 
         public EmissionModule emission => new EmissionModule(this);
@@ -23,7 +20,7 @@ namespace UnityEngine
 
         public void Stop() => playing = false;
 
-        public void Emit(int count) => emittedCount += count;
+        public void Emit(int count) { }
 
         /// <summary>Stand-in: a view on the system's main settings; writes go to the system.</summary>
         public struct MainModule

@@ -8,8 +8,8 @@ namespace UnityEngine.EventSystems
     }
 
     /// <summary>
-    /// Stand-in: the scene's event system. The host delivers input itself and sets PointerOver
-    /// to the UI object under the pointer (null when the pointer is over no UI element).
+    /// Stand-in: the scene's event system. The host delivers input itself and sets no PointerOver,
+    /// so the pointer is over no UI element.
     /// </summary>
     public class EventSystem : UIBehaviour
     {

@@ -29,9 +29,6 @@ namespace UnityEngine.Events
         protected Delegate[] Snapshot() => listeners.ToArray();
 
         public void RemoveAllListeners() => listeners.Clear();
-
-        /// <summary>Stand-in only: how many listeners are added (what the host can show).</summary>
-        public int ListenerCount => listeners.Count;
     }
 
     /// <summary>Stand-in: an event without arguments (Button.onClick and serialized events).</summary>

@@ -100,10 +100,11 @@ public class LevelContext : MVCSContext {
         commandBinder.Bind<SelectSpellSignal>().To<SelectSpellCommand>();
         commandBinder.Bind<SpellCastSignal>().To<SpellCastCommand>();
         commandBinder.Bind<SpellDestroySignal>().To<DestroySpellCommand>();
+        // A kill is counted and its drop granted before LevelCheckStateCommand may end the game.
         commandBinder.Bind<EntityHealthUpdateSignal>()
-            .To<LevelCheckStateCommand>()
             .To<CountPerfectsCommand>()
-            .To<GrantEnemyDropsCommand>();
+            .To<GrantEnemyDropsCommand>()
+            .To<LevelCheckStateCommand>();
         // The achievements are completed before GameOverCommand reads them for the results; what
         // the battle granted and completed is then saved.
         commandBinder.Bind<GameOverSignal>()

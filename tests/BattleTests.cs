@@ -24,7 +24,8 @@ namespace Tests
 
         /// <summary>
         /// A new save in Normal with the levels before the given one complete, in that level's
-        /// battle; given spells ("-1", "+3 Heal") replace the pool as the tutorial's SetManaPool does.
+        /// battle (past the tutorial, through the map's play button); given spells ("-1", "+3 Heal")
+        /// replace the pool as the tutorial's SetManaPool does.
         /// </summary>
         internal static Game Battle(int level, params string[] spells)
         {
@@ -36,6 +37,7 @@ namespace Tests
                 game = game.Restart();
                 game.Run("console LevelCompleteUpToInclusive Challenge_Level_" + (level - 1));
                 game.Run("click Root/SplashView/startButton");
+                if (level > 5) game.Run("click Root/WorldMapView/playButton");
             }
             if (spells.Length > 0) Rig(spells.Length, spells);
             return game;

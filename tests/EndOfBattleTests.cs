@@ -70,6 +70,27 @@ namespace Tests
         }
 
         [Fact]
+        public void TheLastKillIsCountedBeforeTheResultsAndTheSave()
+        {
+            // Level 6's eight enemies, each broken exactly by a spell that makes any shield zero.
+            var game = BattleTests.Battle(6, Enumerable.Repeat("*0", 8).ToArray());
+            var shown = game.Run("wait 4");
+            for (int i = 0; i < 8; i++)
+            {
+                for (int t = 0; t < 30 && BattleTests.Target(shown, @"(?:Slime|Goblin)\d+") == ""; t++) shown = game.Run("wait 0.5");
+                var slot = Enumerable.Range(0, 8).First(s => BattleTests.Spell(shown, s) != "");
+                game.Run("drag " + BattleTests.Spell(shown, slot) + " " + BattleTests.Target(shown, @"(?:Slime|Goblin)\d+"));
+                shown = game.Run("wait 1");
+            }
+            shown = game.Run("wait 2");
+            Assert.Contains("\"LevelMastery PerfectGame 8/8\"", shown);
+            Assert.Contains("\"+1 SkillPoint\"", shown);
+            // The save made at game over holds the coins that the results show.
+            var coins = System.Text.RegularExpressions.Regex.Match(shown, @"""\+(\d+) SoftCurrency""").Groups[1].Value;
+            Assert.Contains(@"\""Currency\"",\""Quantity\"":" + coins + "}", File.ReadAllText(game.PrefsFile));
+        }
+
+        [Fact]
         public void ALostLevelShowsTheLossAndTryAgainRestartsIt()
         {
             var (game, shown) = Lose(2);

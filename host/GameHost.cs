@@ -45,6 +45,8 @@ namespace Host
             // Object names may hold spaces (e.g. "Spell Container 0"), so a path is the rest of
             // the line, and a drag's two paths are told apart by which split names two objects.
             var rest = string.Join(" ", words.Skip(1));
+            // As in the engine, new objects have started before the input of a frame reaches them.
+            if (words[0] != "show") Engine.StartNew();
             try
             {
                 switch (words[0])

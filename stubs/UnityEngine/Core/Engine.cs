@@ -111,18 +111,7 @@ namespace UnityEngine
             Time.time += deltaTime;
             Time.frameCount++;
 
-            bool anyStarted = true;
-            while (anyStarted)
-            {
-                anyStarted = false;
-                foreach (var c in ActiveBehaviours().Where(c => !c.started).ToList())
-                {
-                    if (c.destroyed || c.started || !IsRunning(c)) continue;
-                    c.started = true;
-                    anyStarted = true;
-                    CallLifecycle(c, "Start");
-                }
-            }
+            StartNew();
             foreach (var c in ActiveBehaviours().ToList())
                 if (c.started && IsRunning(c)) CallLifecycle(c, "Update");
 
@@ -161,6 +150,23 @@ namespace UnityEngine
                 SceneState.activeScene = new SceneManagement.Scene { name = scene };
                 if (SceneLoader == null) throw new InvalidOperationException("No scene loader is registered for " + scene);
                 SceneLoader(scene);
+            }
+        }
+
+        /// <summary>Start for each running behaviour not yet started: first in a frame, before its input and Update.</summary>
+        public static void StartNew()
+        {
+            bool anyStarted = true;
+            while (anyStarted)
+            {
+                anyStarted = false;
+                foreach (var c in ActiveBehaviours().Where(c => !c.started).ToList())
+                {
+                    if (c.destroyed || c.started || !IsRunning(c)) continue;
+                    c.started = true;
+                    anyStarted = true;
+                    CallLifecycle(c, "Start");
+                }
             }
         }
 

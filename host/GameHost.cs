@@ -64,7 +64,9 @@ namespace Host
                         Drag(Find(split.Item1), Find(split.Item2));
                         break;
                     case "slide":
-                        Find(words[1]).GetComponent<Slider>().value = float.Parse(words[2], CultureInfo.InvariantCulture);
+                        var slider = Find(words[1]).GetComponent<Slider>();
+                        var value = float.Parse(words[2], CultureInfo.InvariantCulture);
+                        Engine.Call(() => slider.value = value);
                         break;
                     case "key":
                         Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true));
@@ -165,26 +167,28 @@ namespace Host
 
         private static void Click(GameObject target)
         {
+            // As the engine's event system: a handler that throws is logged and the rest still follow.
             var data = new PointerEventData();
-            foreach (var handler in target.GetComponents<IPointerDownHandler>()) handler.OnPointerDown(data);
-            foreach (var handler in target.GetComponents<IPointerUpHandler>()) handler.OnPointerUp(data);
-            foreach (var handler in target.GetComponents<IPointerClickHandler>()) handler.OnPointerClick(data);
+            foreach (var handler in target.GetComponents<IPointerDownHandler>()) Engine.Call(() => handler.OnPointerDown(data));
+            foreach (var handler in target.GetComponents<IPointerUpHandler>()) Engine.Call(() => handler.OnPointerUp(data));
+            foreach (var handler in target.GetComponents<IPointerClickHandler>()) Engine.Call(() => handler.OnPointerClick(data));
             var button = target.GetComponent<Button>();
-            if (button != null && button.interactable) button.onClick.Invoke();
+            if (button != null && button.interactable) Engine.Call(() => button.onClick.Invoke());
             target.SendMessage("OnMouseUpAsButton");
         }
 
         private static void Drag(GameObject source, GameObject target)
         {
             // As the engine's event system: pressed on the source, moved to the target, released
-            // (pointer up, then drop on the target, then end of the drag), to enabled handlers.
+            // (pointer up, then drop on the target, then end of the drag), to enabled handlers; one
+            // that throws is logged and the rest still follow.
             var data = new PointerEventData { pressPosition = source.transform.position, position = target.transform.position };
-            foreach (var handler in Handlers<IPointerDownHandler>(source)) handler.OnPointerDown(data);
-            foreach (var handler in Handlers<IBeginDragHandler>(source)) handler.OnBeginDrag(data);
-            foreach (var handler in Handlers<IDragHandler>(source)) handler.OnDrag(data);
-            foreach (var handler in Handlers<IPointerUpHandler>(source)) handler.OnPointerUp(data);
-            foreach (var handler in Handlers<IDropHandler>(target)) handler.OnDrop(data);
-            foreach (var handler in Handlers<IEndDragHandler>(source)) handler.OnEndDrag(data);
+            foreach (var handler in Handlers<IPointerDownHandler>(source)) Engine.Call(() => handler.OnPointerDown(data));
+            foreach (var handler in Handlers<IBeginDragHandler>(source)) Engine.Call(() => handler.OnBeginDrag(data));
+            foreach (var handler in Handlers<IDragHandler>(source)) Engine.Call(() => handler.OnDrag(data));
+            foreach (var handler in Handlers<IPointerUpHandler>(source)) Engine.Call(() => handler.OnPointerUp(data));
+            foreach (var handler in Handlers<IDropHandler>(target)) Engine.Call(() => handler.OnDrop(data));
+            foreach (var handler in Handlers<IEndDragHandler>(source)) Engine.Call(() => handler.OnEndDrag(data));
         }
 
         private static IEnumerable<T> Handlers<T>(GameObject target)

@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine's player loop (written for the host): it keeps the live objects,
-// calls the lifecycle methods, runs frames, coroutines and Invoke on its own clock, destroys at
-// the end of the frame, loads scenes through the loader that the host registers, clones object
-// trees for Instantiate and fills a scene's serialized references with blank placeholders.
+// calls the lifecycle methods, runs frames, coroutines and Invoke on its own clock (logging what a
+// script's callback throws), destroys at the end of the frame, loads scenes through the loader that
+// the host registers, clones object trees for Instantiate and fills a scene's serialized references
+// with blank placeholders.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -130,7 +131,7 @@ namespace UnityEngine
                 if (inv.owner.destroyed) { invocations.Remove(inv); continue; }
                 if (Time.time + 1e-5f < inv.due) continue;
                 if (inv.repeat >= 0f) inv.due += Math.Max(inv.repeat, 0.0001f); else invocations.Remove(inv);
-                FindMethod(inv.owner.GetType(), inv.method)?.Invoke(inv.owner, null);
+                Call(() => FindMethod(inv.owner.GetType(), inv.method)?.Invoke(inv.owner, null));
             }
 
             foreach (var entry in toDestroy.ToList())
@@ -196,14 +197,26 @@ namespace UnityEngine
         {
             var m = FindMethod(c.GetType(), name);
             if (m == null) return;
+            object result = null;
+            Call(() => result = m.Invoke(c, null));
+            if (result is IEnumerator routine && c is MonoBehaviour mono) StartCoroutine(mono, routine);
+        }
+
+        /// <summary>
+        /// Runs a script's callback as the engine does: an exception that it throws is logged and
+        /// the caller goes on. False if it threw.
+        /// </summary>
+        public static bool Call(Action callback)
+        {
             try
             {
-                var result = m.Invoke(c, null);
-                if (result is IEnumerator routine && c is MonoBehaviour mono) StartCoroutine(mono, routine);
+                callback();
+                return true;
             }
-            catch (TargetInvocationException e)
+            catch (Exception e)
             {
-                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                Debug.LogException(e is TargetInvocationException t ? t.InnerException : e);
+                return false;
             }
         }
 
@@ -315,7 +328,14 @@ namespace UnityEngine
             while (state.stack.Count > 0)
             {
                 var top = state.stack.Peek();
-                if (!top.MoveNext())
+                bool more = false;
+                // A coroutine that throws is logged and ends.
+                if (!Call(() => more = top.MoveNext()))
+                {
+                    Finish(state);
+                    return;
+                }
+                if (!more)
                 {
                     state.stack.Pop();
                     continue;

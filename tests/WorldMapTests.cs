@@ -118,6 +118,31 @@ namespace Tests
         }
 
         [Fact]
+        public void ABadgeGoesOnceItsScreenIsOpenedAndComesBackWhenItsCountGrows()
+        {
+            const string SpellBadge = "spellBookButton/notification/text \"!\"", SkillBadge = "skillUpgradesButton/notification/text \"!\"";
+            var game = Map("normalDifficultyButton", out var printed, SeenControls, "LevelCompleteUpToInclusive Challenge_Level_10", "GrantSkillPoints 1",
+                "FeatureSetLockStatus SpellBook Unlocked", "FeatureSetLockStatus SkillUpgrades Unlocked");
+            Assert.Contains(SpellBadge, printed);
+            Assert.Contains(SkillBadge, printed);
+
+            game.Run("click Root/WorldMapView/spellBookButton");
+            printed = game.Run("click Root/DeckBuilderView/backButton");
+            Assert.DoesNotContain(SpellBadge, printed);
+            Assert.Contains(SkillBadge, printed);
+            game.Run("click Root/WorldMapView/skillUpgradesButton");
+            Assert.DoesNotContain(SkillBadge, game.Run("click Root/SkillUpgradeListView/backButton"));
+
+            game = game.Restart();
+            Assert.DoesNotContain("notification", game.Run("click Root/SplashView/startButton"));
+            game.Run("console LevelComplete Challenge_Level_20");
+            game.Run("console GrantSkillPoints 1");
+            printed = game.Run("console ReloadScene");
+            Assert.Contains(SpellBadge, printed);
+            Assert.Contains(SkillBadge, printed);
+        }
+
+        [Fact]
         public void PanningSetsTheSpeedAndZoomHidesAndShowsTheLevels()
         {
             var game = Map("normalDifficultyButton", out _, "LevelCompleteUpToInclusive Challenge_Level_5");

@@ -4,12 +4,16 @@ namespace Arithmagic.WorldMap
 {
 
     /// <summary>
-    /// Opens the skill upgrade scene.
+    /// Marks the skill upgrades' badge seen and opens the skill upgrade scene.
     /// </summary>
     public class EnterSkillUpgradeScreenCommand : Command
     {
+        [Inject]
+        public INotificationData notificationData { get; set; }
+
         public override void Execute()
         {
+            notificationData.Update(NotificationType.SkillPointCountIncrease);
             LevelManager.Instance.LoadNextScene(SceneName.SkillUpgrade);
         }
     }

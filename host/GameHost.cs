@@ -67,6 +67,12 @@ namespace Host
                     case "key":
                         Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true));
                         break;
+                    case "pan":
+                        Input.MoveMouse(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture), 0, true);
+                        break;
+                    case "scroll":
+                        Input.MoveMouse(0, 0, float.Parse(words[1], CultureInfo.InvariantCulture), false);
+                        break;
                     case "wait":
                         Engine.Advance(float.Parse(words[1], CultureInfo.InvariantCulture));
                         break;

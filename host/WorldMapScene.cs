@@ -1,6 +1,6 @@
-// The host's WorldMap scene: the map root with WorldMapView and one level node per level, the
-// panning, the coin counter, the feature buttons with their notification bubbles, the FTUE
-// highlight and the console.
+// The host's WorldMap scene: the map root with WorldMapView and one level node with a cloud per
+// level, the camera with its panning, the coin counter, the feature buttons with their
+// notification bubbles, the FTUE highlight and the console.
 using System;
 using System.Linq;
 using Arithmagic;
@@ -20,7 +20,7 @@ namespace Host
         private static void WorldMap()
         {
             Global();
-            new GameObject("Pan").AddComponent<Pan>();
+            new GameObject("Main Camera", typeof(Camera), typeof(Pan));
             var root = new GameObject("Root");
             root.SetActive(false);
             root.AddComponent<WorldMapRoot>();
@@ -71,6 +71,10 @@ namespace Host
                 var node = Add<LevelNodeContainer>(parent, "Level" + (i + 1));
                 Set(node, "battleZone", zones[Math.Min(i / LevelsPerZone, zones.Length - 1)]);
                 var button = Add<LevelButtonView>(node.gameObject, "LevelButton");
+                var cloud = Add<AlphaTweenRandomizer>(Add<Cloud>(node.gameObject, "Cloud").gameObject, "puff");
+                cloud.gameObject.AddComponent<SpriteRenderer>();
+                foreach (var (field, value) in new[] { ("minAlpha", 0.4f), ("maxAlpha", 1f), ("tweenDuration", 0.5f), ("minRandomSeconds", 10f), ("maxRandomSeconds", 20f) })
+                    Set(cloud, field, value);
                 var achievement = Engine.CreatePrefab("Achievement");
                 var icons = new[] { "PerfectGame", "TimeTakenSeconds" }.Select(name =>
                 {

@@ -2,8 +2,9 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// The world map's pan and zoom. ZoomLevel runs from 0 (fully zoomed in) to 1 (fully zoomed
-/// out); clouds and level buttons listen to ZoomLevelChange to fade and show or hide.
+/// The world map's pan and zoom, on the map's camera: dragging with the mouse moves the camera,
+/// the mouse wheel zooms. ZoomLevel runs from 0 (fully zoomed in) to 1 (fully zoomed out); clouds
+/// and level buttons listen to ZoomLevelChange to fade and show or hide.
 /// </summary>
 public class Pan : MonoBehaviour
 {
@@ -31,12 +32,6 @@ public class Pan : MonoBehaviour
 	/// </summary>
 	public float ZoomLevel { get { return zoomLevel; } }
 
-	/// <summary>
-	/// False while the player's panning and zooming are turned off, for example during the level
-	/// unlock animation.
-	/// </summary>
-	public bool Interactable { get { return interactable; } }
-
 	public void ToggleInteraction(bool on)
 	{
 		interactable = on;
@@ -46,7 +41,7 @@ public class Pan : MonoBehaviour
 	/// The player's zoom: clamped to 0..1 and ignored while interaction is off. ZoomLevelChange is
 	/// raised only when the value actually changes.
 	/// </summary>
-	public void SetZoomLevel(float zoomPercentage)
+	private void SetZoomLevel(float zoomPercentage)
 	{
 		if (!interactable)
 		{
@@ -67,8 +62,17 @@ public class Pan : MonoBehaviour
 	private void Awake()
 	{
 		Instance = this;
-		// An inspector value outside the range is pulled back into it.
-		zoomLevel = Mathf.Clamp01(zoomLevel);
+	}
+
+	private void Update()
+	{
+		// Scrolling up zooms in.
+		SetZoomLevel(zoomLevel - Input.GetAxis("Mouse ScrollWheel"));
+		if (interactable && Input.GetMouseButton(0))
+		{
+			// The map follows the drag, so the camera moves the other way.
+			transform.Translate(new Vector3(-Input.GetAxis("Mouse X"), -Input.GetAxis("Mouse Y"), 0) * panSpeed);
+		}
 	}
 
 	private void OnDestroy()

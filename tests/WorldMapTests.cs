@@ -143,16 +143,26 @@ namespace Tests
         }
 
         [Fact]
-        public void PanningSetsTheSpeedAndZoomHidesAndShowsTheLevels()
+        public void DraggingPansTheCameraAndTheWheelZoomsLevelsAndCloudsExceptDuringTheUnlockAnimation()
         {
-            var game = Map("normalDifficultyButton", out _, "LevelCompleteUpToInclusive Challenge_Level_5");
+            var game = Map("normalDifficultyButton", out _, SeenControls, "LevelCompleteUpToInclusive Challenge_Level_10");
+            var camera = Camera.main.transform;
+            var cloud = GameObject.Find(Levels + "Level1/Cloud/puff").GetComponent<SpriteRenderer>();
             game.Run("console MapSetPanSpeed 2.5");
-            Assert.Equal(2.5f, Pan.Instance.panSpeed);
-
-            Pan.Instance.SetZoomLevel(0.9f);
-            Assert.DoesNotContain(Levels + "Level1/", game.Run("wait 1"));
-            Pan.Instance.SetZoomLevel(0.1f);
+            game.Run("pan 4 2");
+            game.Run("scroll -1");
             Assert.Contains(Levels + "Level1/", game.Run("wait 1"));
+            Assert.Equal(Vector3.zero, camera.position);
+
+            game.Run("wait 4");
+            game.Run("pan 4 2");
+            Assert.Equal(new Vector3(-10, -5, 0), camera.position);
+            game.Run("scroll -0.6");
+            Assert.DoesNotContain(Levels + "Level1/", game.Run("wait 1"));
+            Assert.Equal(0.84, cloud.color.a, 3);
+            game.Run("scroll 0.6");
+            Assert.Contains(Levels + "Level1/", game.Run("wait 1"));
+            Assert.Equal(0.6, cloud.color.a, 3);
         }
     }
 }

@@ -79,10 +79,28 @@ namespace UnityEngine
         public static int height { get; set; } = 1080;
     }
 
-    /// <summary>Stand-in: keys pressed by the host for one frame.</summary>
+    /// <summary>Stand-in: keys pressed and mouse moves made by the host for one frame.</summary>
     public static class Input
     {
         private static readonly HashSet<KeyCode> released = new HashSet<KeyCode>();
+        private static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
+        private static bool leftButtonHeld;
+
+        /// <summary>
+        /// Stand-in only: within the next frame the mouse moves by x and y, its left button held
+        /// if drag, and its wheel turns by scroll.
+        /// </summary>
+        public static void MoveMouse(float x, float y, float scroll, bool drag)
+        {
+            axes["Mouse X"] = x;
+            axes["Mouse Y"] = y;
+            axes["Mouse ScrollWheel"] = scroll;
+            leftButtonHeld = drag;
+        }
+
+        public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out var value) ? value : 0f;
+
+        public static bool GetMouseButton(int button) => button == 0 && leftButtonHeld;
 
         /// <summary>Stand-in only: the key goes down and up within the next frame.</summary>
         public static void PressKey(KeyCode key) => released.Add(key);
@@ -93,7 +111,12 @@ namespace UnityEngine
 
         public static Vector3 mousePosition { get; set; }
 
-        internal static void EndFrame() => released.Clear();
+        internal static void EndFrame()
+        {
+            released.Clear();
+            axes.Clear();
+            leftButtonHeld = false;
+        }
     }
 
     public enum KeyCode

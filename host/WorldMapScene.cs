@@ -43,6 +43,8 @@ namespace Host
             Get<Component>(map, "reviewCloseButton").transform.SetParent(review.transform, false);
             Set(Get<PrefabInstantiator>(Get<EasyModeCompleteView>(map, "easyModeComplete"), "creditsPrefabber"), "prefab", CreditsPrefab());
             Set(Get<PrefabInstantiator>(Get<GameCompleteView>(map, "gameComplete"), "creditsPrefabber"), "prefab", CreditsPrefab());
+            foreach (var modal in new Component[] { Get<EasyModeCompleteView>(map, "easyModeComplete"), Get<GameCompleteView>(map, "gameComplete") })
+                Set(modal, "closeButtons", new[] { Add<ButtonWrapper>(modal.gameObject, "closeButton") });
 
             var coins = Add<CoinCountView>(root, "CoinCountView");
             var count = Get<TweeningText>(coins, "count");

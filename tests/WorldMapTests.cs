@@ -118,16 +118,51 @@ namespace Tests
         }
 
         [Fact]
-        public void PanningSetsTheSpeedAndZoomHidesAndShowsTheLevels()
+        public void ABadgeGoesOnceItsScreenIsOpenedAndComesBackWhenItsCountGrows()
         {
-            var game = Map("normalDifficultyButton", out _, "LevelCompleteUpToInclusive Challenge_Level_5");
-            game.Run("console MapSetPanSpeed 2.5");
-            Assert.Equal(2.5f, Pan.Instance.panSpeed);
+            const string SpellBadge = "spellBookButton/notification/text \"!\"", SkillBadge = "skillUpgradesButton/notification/text \"!\"";
+            var game = Map("normalDifficultyButton", out var printed, SeenControls, "LevelCompleteUpToInclusive Challenge_Level_10", "GrantSkillPoints 1",
+                "FeatureSetLockStatus SpellBook Unlocked", "FeatureSetLockStatus SkillUpgrades Unlocked");
+            Assert.Contains(SpellBadge, printed);
+            Assert.Contains(SkillBadge, printed);
 
-            Pan.Instance.SetZoomLevel(0.9f);
-            Assert.DoesNotContain(Levels + "Level1/", game.Run("wait 1"));
-            Pan.Instance.SetZoomLevel(0.1f);
+            game.Run("click Root/WorldMapView/spellBookButton");
+            printed = game.Run("click Root/DeckBuilderView/backButton");
+            Assert.DoesNotContain(SpellBadge, printed);
+            Assert.Contains(SkillBadge, printed);
+            game.Run("click Root/WorldMapView/skillUpgradesButton");
+            Assert.DoesNotContain(SkillBadge, game.Run("click Root/SkillUpgradeListView/backButton"));
+
+            game = game.Restart();
+            Assert.DoesNotContain("notification", game.Run("click Root/SplashView/startButton"));
+            game.Run("console LevelComplete Challenge_Level_20");
+            game.Run("console GrantSkillPoints 1");
+            printed = game.Run("console ReloadScene");
+            Assert.Contains(SpellBadge, printed);
+            Assert.Contains(SkillBadge, printed);
+        }
+
+        [Fact]
+        public void DraggingPansTheCameraAndTheWheelZoomsLevelsAndCloudsExceptDuringTheUnlockAnimation()
+        {
+            var game = Map("normalDifficultyButton", out _, SeenControls, "LevelCompleteUpToInclusive Challenge_Level_10");
+            var camera = Camera.main.transform;
+            var cloud = GameObject.Find(Levels + "Level1/Cloud/puff").GetComponent<SpriteRenderer>();
+            game.Run("console MapSetPanSpeed 2.5");
+            game.Run("pan 4 2");
+            game.Run("scroll -1");
             Assert.Contains(Levels + "Level1/", game.Run("wait 1"));
+            Assert.Equal(Vector3.zero, camera.position);
+
+            game.Run("wait 4");
+            game.Run("pan 4 2");
+            Assert.Equal(new Vector3(-10, -5, 0), camera.position);
+            game.Run("scroll -0.6");
+            Assert.DoesNotContain(Levels + "Level1/", game.Run("wait 1"));
+            Assert.Equal(0.84, cloud.color.a, 3);
+            game.Run("scroll 0.6");
+            Assert.Contains(Levels + "Level1/", game.Run("wait 1"));
+            Assert.Equal(0.6, cloud.color.a, 3);
         }
     }
 }

@@ -131,6 +131,7 @@ namespace Tests
             Assert.DoesNotContain(SpellBadge, printed);
             Assert.Contains(SkillBadge, printed);
             game.Run("click Root/WorldMapView/skillUpgradesButton");
+            game.Run("click Root/SkillUpgradeListView/viewPrefabber/Upgrade(Clone)/buyButton");
             Assert.DoesNotContain(SkillBadge, game.Run("click Root/SkillUpgradeListView/backButton"));
 
             game = game.Restart();

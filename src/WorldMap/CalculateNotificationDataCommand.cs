@@ -26,6 +26,11 @@ namespace Arithmagic.WorldMap {
             {
                 responseSignal.Dispatch(notificationType, text);
             }
+            else
+            {
+                // A count that fell (points spent) is seen, so the next rise shows the badge.
+                notificationData.Update(notificationType);
+            }
         }
     }
 }

@@ -14,6 +14,8 @@ namespace Tests
     public sealed class Game : IDisposable
     {
         public readonly StringWriter Output = new StringWriter();
+        /// <summary>The engine's log; an exception that game code throws is logged there.</summary>
+        private readonly StringWriter log = new StringWriter();
         public readonly GameHost Host;
         private readonly string prefsFile;
 
@@ -21,7 +23,7 @@ namespace Tests
         {
             this.prefsFile = prefsFile ?? Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json");
             PlayerPrefs.FilePath = this.prefsFile;
-            Debug.Out = null;
+            Debug.Out = log;
             Host = new GameHost(Output);
             Host.Start();
         }
@@ -33,6 +35,7 @@ namespace Tests
         {
             Output.GetStringBuilder().Clear();
             Host.Execute(line);
+            Assert.DoesNotContain("[exception]", log.ToString());
             return Output.ToString();
         }
 

@@ -108,8 +108,6 @@ namespace UnityEngine
 
         public static bool GetKeyDown(KeyCode key) => released.Contains(key);
 
-        public static Vector3 mousePosition { get; set; }
-
         internal static void EndFrame()
         {
             released.Clear();

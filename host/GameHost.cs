@@ -128,6 +128,9 @@ namespace Host
             if (button != null) parts.Add(button.interactable ? "[button]" : "[button, disabled]");
             var slider = go.GetComponent<Slider>();
             if (slider != null) parts.Add("[slider " + slider.value.ToString("0.##", CultureInfo.InvariantCulture) + "]");
+            var camera = go.GetComponent<Camera>();
+            if (camera != null) parts.Add(string.Format(CultureInfo.InvariantCulture, "[camera {0:0.##}, {1:0.##}, size {2:0.##}]",
+                camera.transform.position.x, camera.transform.position.y, camera.orthographicSize));
             var toggle = go.GetComponent<Toggle>();
             if (toggle != null) parts.Add(toggle.isOn ? "[toggle on]" : "[toggle off]");
             var animator = go.GetComponent<Animator>();

@@ -1,5 +1,5 @@
 // The host's WorldMap scene: the map root with WorldMapView and one level node with a cloud per
-// level, the camera with its panning, the coin counter, the feature buttons with their
+// level, the camera with its panning and bounds, the coin counter, the feature buttons with their
 // notification bubbles, the FTUE highlight and the console.
 using System;
 using System.Linq;
@@ -20,7 +20,19 @@ namespace Host
         private static void WorldMap()
         {
             Global();
-            new GameObject("Main Camera", typeof(Camera), typeof(Pan));
+            var pan = new GameObject("Main Camera", typeof(Camera), typeof(Pan)).GetComponent<Pan>();
+            // The level nodes stand at the origin: zoomed in, the camera may go 6 across and 3 up or
+            // down from them; zoomed out, 1 and 0.5.
+            Set(pan, "bounds", new[]
+            {
+                new PanBounds
+                {
+                    aspectRatio = (float)Screen.width / Screen.height,
+                    boundsX = new Vector2(-6, 6), boundsY = new Vector2(-3, 3),
+                    maxBoundsX = new Vector2(-1, 1), maxBoundsY = new Vector2(-0.5f, 0.5f),
+                    zoomBounds = new Vector2(5, 10),
+                },
+            });
             var root = new GameObject("Root");
             root.SetActive(false);
             root.AddComponent<WorldMapRoot>();

@@ -147,21 +147,21 @@ namespace Tests
         public void DraggingPansTheCameraAndTheWheelZoomsLevelsAndCloudsExceptDuringTheUnlockAnimation()
         {
             var game = Map("normalDifficultyButton", out _, SeenControls, "LevelCompleteUpToInclusive Challenge_Level_10");
-            var camera = Camera.main.transform;
             var cloud = GameObject.Find(Levels + "Level1/Cloud/puff").GetComponent<SpriteRenderer>();
             game.Run("console MapSetPanSpeed 2.5");
             game.Run("pan 4 2");
             game.Run("scroll -1");
-            Assert.Contains(Levels + "Level1/", game.Run("wait 1"));
-            Assert.Equal(Vector3.zero, camera.position);
+            var printed = game.Run("wait 1");
+            Assert.Contains(Levels + "Level1/", printed);
+            Assert.Contains("Main Camera [camera 0, 0, size 5]", printed);
 
             game.Run("wait 4");
-            game.Run("pan 4 2");
-            Assert.Equal(new Vector3(-10, -5, 0), camera.position);
-            game.Run("scroll -0.6");
+            Assert.Contains("Main Camera [camera -2.5, -1, size 5]", game.Run("pan 1 0.4"));
+            Assert.Contains("Main Camera [camera -6, -3, size 5]", game.Run("pan 4 2"));
+            Assert.Contains("Main Camera [camera -3, -1.5, size 8]", game.Run("scroll -0.6"));
             Assert.DoesNotContain(Levels + "Level1/", game.Run("wait 1"));
             Assert.Equal(0.84, cloud.color.a, 3);
-            game.Run("scroll 0.6");
+            Assert.Contains("Main Camera [camera -3, -1.5, size 5]", game.Run("scroll 0.6"));
             Assert.Contains(Levels + "Level1/", game.Run("wait 1"));
             Assert.Equal(0.6, cloud.color.a, 3);
         }

@@ -9,6 +9,7 @@ public class TweeningText : MonoBehaviour
 
 	private SingleTween floatTween;
 	private SingleTween intTween;
+	private string prefix;
 
 	public void SetFontColour(Color color)
 	{
@@ -17,11 +18,12 @@ public class TweeningText : MonoBehaviour
 
 	public void SetValue(string prefix, float newValue)
 	{
+		this.prefix = prefix;
 		if (floatTween == null)
 		{
 			// Floats show two decimals, so 3.14159 appears as "3.14".
 			floatTween = new SingleTween(gameObject,
-				value => { text.text = prefix + $"{value:0.00}"; }, tweenTime);
+				value => { text.text = this.prefix + $"{value:0.00}"; }, tweenTime);
 		}
 
 		floatTween.SetValue(newValue);
@@ -29,11 +31,12 @@ public class TweeningText : MonoBehaviour
 
 	public void SetValue(string prefix, int newValue)
 	{
+		this.prefix = prefix;
 		if (intTween == null)
 		{
 			// The tween runs on floats, so the cast truncates each step toward zero before
 			// formatting.
-			intTween = new SingleTween(gameObject, value => { text.text = prefix + Format((int)value); }, tweenTime);
+			intTween = new SingleTween(gameObject, value => { text.text = this.prefix + Format((int)value); }, tweenTime);
 		}
 
 		intTween.SetValue(newValue);

@@ -132,6 +132,27 @@ namespace Tests
         }
 
         [Fact]
+        public void ASpellWaitingAtAFullSlotMovesInAndQuickReplacesEndOnTheLast()
+        {
+            var game = Battle(2, "+1");
+            var shown = game.Run("wait 4");
+            // A spell that finds every slot taken waits at one and moves in when its spell is cast.
+            Model.Spell Make(BRATETEC.Operator op, int value) => new Model.Spell(50, op, new SpellEffect(SpellType.Attack, 1), value, OwnableReference.BasicAdditionSpell);
+            Object.FindObjectOfType<ManaPoolView>().AddSpell(Make(BRATETEC.Operator.Addition, 4));
+            game.Run("drag " + Spell(shown, 0) + " " + Target(shown, "Slime2"));
+            Assert.Equal(new[] { "+ 4" }, Spells(game.Run("wait 0.5")));
+
+            // Of two replaces within one flip, the first flip's end shows its spell but keeps the last.
+            var view = Object.FindObjectOfType<SpellView>();
+            view.Replace(Make(BRATETEC.Operator.Subtraction, 2), Arithmagic.Game.Common.SpellReplaceReason.Flipped);
+            game.Run("wait 0.1");
+            view.Replace(Make(BRATETEC.Operator.Addition, 3), Arithmagic.Game.Common.SpellReplaceReason.SpellChanged);
+            Assert.Equal(new[] { "- 2" }, Spells(game.Run("wait 0.25")));
+            Assert.Equal(BRATETEC.Operator.Addition, view.GetOperator());
+            Assert.Equal(new[] { "+ 3" }, Spells(game.Run("wait 0.2")));
+        }
+
+        [Fact]
         public void DraggingASpellOntoAnotherCombinesThemSpringsBackWhenRefusedAndClearsBothOnDivisionByZero()
         {
             var game = Battle(1, "-1", "-2", "/0", "+4");
@@ -239,6 +260,39 @@ namespace Tests
             game.Run("wait 1");
             Assert.Null(battle.HitWithSpell(2, SystemTime.Now, stun).ShieldUpdate);
             Assert.Equal(health, Health(game.Run("wait 8")));
+        }
+
+        [Fact]
+        public void AnEnemysTimerResumesAfterAStunWithTheTimeItHadLeft()
+        {
+            var timer = new RandomTimer(new FixedRandomValueGetter(10));
+            var start = new System.DateTime(2026, 1, 1);
+            // A stun that comes before the timer has started keeps no time back.
+            timer.Pause(start);
+            timer.Start(start);
+            timer.Pause(start.AddSeconds(4));
+            timer.Start(start.AddSeconds(100));
+            Assert.False(timer.IsEnded(start.AddSeconds(105.9)));
+            Assert.True(timer.IsEnded(start.AddSeconds(106)));
+        }
+
+        [Fact]
+        public void ShieldValuesAndEquationsKeepToTheirConfiguredRanges()
+        {
+            var random = new SystemRandom();
+            // Hit points of 1 to 15 in steps of 2 are even and within the range.
+            var shield = new Arithmagic.Data.Models.StackingShield(1, 15, 2, true);
+            Assert.All(Enumerable.Range(0, 200).Select(_ => shield.ShieldHP.Getter(random).GetInt()), hp => Assert.True(hp >= 1 && hp <= 15 && hp % 2 == 0, hp.ToString()));
+
+            // 5 from subtraction of terms 1 to 10: 6 - 1 up to 10 - 5.
+            var minus = new SpellChance(string.Empty, "-", 1, new RandomValue(Weighting.DynamicRandom, 1, 10, new DefaultRandomStrategy()), 0);
+            var paths = new EquationPathFinder(new[] { minus }, random, false).GeneratePathsFor(5, 5).Select(p => p.ToList()).ToList();
+            Assert.Equal(new[] { 6, 7, 8, 9, 10 }, paths.Select(p => ((LiteralEquationElement)p[0]).Value).OrderBy(x => x));
+            Assert.All(paths, p => Assert.Equal(5, ((LiteralEquationElement)p[0]).Value - ((LiteralEquationElement)p[2]).Value));
+
+            // A division's divisor drawn from terms that hold zero is never zero.
+            var division = new BRATETEC.ExpressionGenerator(new BRATETEC.LiteralValueGenerator(0, 3, true), new BRATETEC.OperatorPicker(new[] { BRATETEC.Operator.Division }));
+            Assert.All(Enumerable.Range(0, 100).Select(_ => division.Get()), e => Assert.InRange(e.Value(), 0, 2));
         }
 
         [Fact]

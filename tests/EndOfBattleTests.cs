@@ -99,6 +99,15 @@ namespace Tests
             Assert.DoesNotContain(Results + "nextLevelButton", shown);
             Assert.DoesNotContain(Results + "homeButton", shown);
 
+            // The last enemy killed after the loss (the battle resumed from the pause menu) brings no wave.
+            var kill = new Arithmagic.Game.Model.Spell(99, BRATETEC.Operator.Addition, new SpellEffect(SpellType.Attack, 1), 5, OwnableReference.BasicAdditionSpell);
+            BattleTests.Binder().GetInstance<IBattle>().HitWithSpell(2, SystemTime.Now, kill);
+            game.Run("click Root/PauseButtonView");
+            game.Run("click Root/PauseMenuView/menu/resumeButton");
+            shown = game.Run("wait 6");
+            Assert.DoesNotContain("Slime2", shown);
+            Assert.DoesNotContain("Slime3", shown);
+
             shown = game.Run("click " + Results + "tryAgainButton");
             Assert.Contains("== Level ==", shown);
             Assert.DoesNotContain("You lost", shown);

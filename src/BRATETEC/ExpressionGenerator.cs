@@ -53,6 +53,9 @@ namespace BRATETEC
             if(op == Operator.Division)
             {
                 IOperand child = MakeOperand(1);
+                // A zero divisor is drawn again, so that the expression has a value.
+                while (child.Value() == 0)
+                    child = MakeOperand(1);
                 // force litValGen value to be multiple of child for div
 
                 int n = this.litValGen.Get().Value() * child.Value();

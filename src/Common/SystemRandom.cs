@@ -17,10 +17,9 @@ namespace Arithmagic.Common
 
         public int Next(int min, int max)
         {
-            // The upper bound is inclusive here: min 2, max 5 covers 2..5. For a negative max, the
-            // span shrinks by one and the truncation runs toward zero.
-            int fix = max < 0 ? -1 : 1;
-            return (int)(random.NextDouble() * (max - min + fix) + min);
+            // The upper bound is inclusive here: min 2, max 5 covers 2..5, and min -2, max 1 covers
+            // -2..1, each value equally often.
+            return (int)Math.Floor(random.NextDouble() * (max - min + 1) + min);
         }
 
         public double NextDouble(double min = 0.0, double max = 1.0)

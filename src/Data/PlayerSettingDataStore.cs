@@ -91,7 +91,10 @@ namespace Arithmagic.Data
         {
             var playerSetting = GetOrCreate(key);
             DateTime dateTime;
-            DateTime.TryParseExact(playerSetting.Value, DATETIME_FORMAT, CULTURE_INFO, DATETIME_STYLE, out dateTime);
+            if (!DateTime.TryParseExact(playerSetting.Value, DATETIME_FORMAT, CULTURE_INFO, DATETIME_STYLE, out dateTime))
+            {
+                return DateTime.MinValue;
+            }
             return dateTime.ToUniversalTime();
         }
 

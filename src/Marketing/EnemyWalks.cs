@@ -38,8 +38,7 @@ namespace Arithmagic.Marketing
             }
             character.BeginWalking();
             LeanTween.move(this.character.gameObject, path.BattlePosition, walkTime).setOnComplete(() => {
-                // Places this component's own transform, not the character's.
-                path.PlaceAtBattlePosition(this.transform, true);
+                path.PlaceAtBattlePosition(this.character.transform, true);
                 character.EndWalking();
             });
         }

@@ -1,3 +1,4 @@
+using System;
 using Arithmagic.Common;
 
 namespace Arithmagic.Data.Models
@@ -46,8 +47,9 @@ namespace Arithmagic.Data.Models
 
             public int Next(int min, int max)
             {
-                // The int cast truncates the double draw toward zero.
-                return (int)this.NextDouble(min, max + 1);
+                // Draws among the multiples of factor between min and max, both inclusive: 1 to 15
+                // with factor 2 gives 2, 4 ... 14.
+                return this.baseGenerator.Next((int)Math.Ceiling((double)min / factor), (int)Math.Floor((double)max / factor)) * factor;
             }
         }
     }

@@ -6,8 +6,8 @@ using UnityEngine;
 namespace Arithmagic.DeckBuilder.View
 {
     /// <summary>
-    /// Lists the purchasable spell upgrades and the player's coin count. HasPurchases turns true
-    /// once any entry is built.
+    /// Lists the purchasable spell upgrades and the player's coin count. HasPurchases tells
+    /// whether the last Initialize built any entry.
     /// </summary>
     public class SpellPurchaseListView : EventView
     {
@@ -19,11 +19,10 @@ namespace Arithmagic.DeckBuilder.View
         public void Initialize(IEnumerable<PurchaseViewData> viewData, int coinCount)
         {
             viewPrefabber.DestroyAllObjects();
+            HasPurchases = false;
             foreach (var purchaseData in viewData)
             {
                 viewPrefabber.InstantiateOneOfMany<Arithmagic.View.PurchaseView>().Initialize(purchaseData);
-                // HasPurchases is only ever set to true, never reset, so a later call with an
-                // empty list keeps it true.
                 HasPurchases = true;
             }
 

@@ -45,6 +45,12 @@ namespace Arithmagic.Game.Level
                 return;
             }
 
+            // Once the game is over, a later death neither changes the result nor brings a wave.
+            if (battle.GameOver)
+            {
+                return;
+            }
+
             bool playerAlive = battle.IsFactionAlive(EntityFaction.Player);
             // Player died
             if (!playerAlive && !battle.GameOver)

@@ -23,9 +23,9 @@ namespace Arithmagic.Game.Model
         {
             get
             {
-                // Once the last shield is removed the list is empty, so a null visualizer stands
-                // in.
-                if (shields.Count == 0)
+                // Once the last shield is removed the list is empty, and an entity built with no
+                // shield (the player) holds a null one; a null visualizer stands in for both.
+                if (shields.Count == 0 || CurrentShield == null)
                 {
                     return new NullShieldVisualizer();
                 }

@@ -125,14 +125,14 @@ namespace Arithmagic.Game.Model
 
         private void GenerateSubtractionPaths(int value, Dictionary<EquationPath, int> paths, SpellChance config)
         {
-            // The minuend must exceed the value so the subtrahend stays positive. The same floor
-            // is also applied to the subtrahend.
+            // The minuend must exceed the value so the subtrahend stays positive. The subtrahend
+            // must also meet the configured minimum.
             var min = Math.Max(value + 1, (int)config.Values.Minimum);
             var max = (int) config.Values.Maximum;
 
             for (var i = min; i <= max; i++)
             {
-                if (i - value < min)
+                if (i - value < (int)config.Values.Minimum)
                 {
                     continue;
                 }

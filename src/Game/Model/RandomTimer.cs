@@ -45,10 +45,10 @@ namespace Arithmagic.Game.Model
             // never ending.
             isRunning = numSeconds >= 0;
             // Moving the start back makes the remaining time resume where it paused. For example,
-            // 3 seconds left at the pause moves the start back by 3 seconds.
+            // 3 seconds left at the pause of a 10 second draw moves the start back by 7 seconds.
             if (timeRemainingOnPause > 0)
             {
-                startTime = startTime.AddSeconds(-timeRemainingOnPause);
+                startTime = startTime.AddSeconds(timeRemainingOnPause - numSeconds);
                 timeRemainingOnPause = 0;
             }
         }
@@ -56,7 +56,8 @@ namespace Arithmagic.Game.Model
         public void Pause(DateTime time)
         {
             isRunning = false;
-            timeRemainingOnPause = SecondsUntilEnd(time);
+            // A timer with no end (not started, or a zero or negative draw) keeps no remainder.
+            timeRemainingOnPause = numSeconds > 0 ? SecondsUntilEnd(time) : 0;
         }
 
         private float SecondsUntilEnd(DateTime time)

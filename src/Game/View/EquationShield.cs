@@ -102,7 +102,7 @@ namespace Arithmagic.Game.View
                 tokens = new List<IEquationShieldToken>();
             }
 
-            if (tokens.Count > 0 && modelTokens.Count != tokens.Count)
+            if (modelTokens.Count != tokens.Count)
             {
                 setNewTokens = true;
             }

@@ -21,9 +21,11 @@ namespace Arithmagic.Game.View
             nextChild = child;
         }
 
-        public void ReleaseQueue()
+        public void ReleaseQueue(Transform child)
         {
-            nextChild = null;
+            // Only the given child leaves the queue; another child waiting there stays.
+            if (nextChild == child)
+                nextChild = null;
         }
 
         public void Set(Transform child, bool worldPositionStays)

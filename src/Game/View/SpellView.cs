@@ -138,7 +138,16 @@ namespace Arithmagic.Game.View
             }
 
             var lastSpell = storedUpdates.Dequeue();
+            var currentSpell = spell;
             UpdateSpellView(lastSpell);
+            // The view shows the dequeued spell, but the current one stays the last replace's.
+            spell = currentSpell;
+
+            // Interaction comes back only once the last queued flip has ended.
+            if (storedUpdates.Count > 0)
+            {
+                return;
+            }
 
             ToggleInteraction(true);
             ResetState();
@@ -183,8 +192,8 @@ namespace Arithmagic.Game.View
             }
 
             animator.SetTrigger(triggerType);
-            // Frees this view's slot so that a queued spell can move in.
-            container.ReleaseQueue();
+            // Takes this view out of its slot's queue, so that a spell queued there moves in.
+            container.ReleaseQueue(transform);
         }
         
         public SpellEffect GetEffect()

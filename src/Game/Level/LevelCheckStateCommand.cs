@@ -53,7 +53,7 @@ namespace Arithmagic.Game.Level
 
             bool playerAlive = battle.IsFactionAlive(EntityFaction.Player);
             // Player died
-            if (!playerAlive && !battle.GameOver)
+            if (!playerAlive)
             {
                 battle.GameOver = true;
                 gameOverSignal.Dispatch(false);
@@ -73,7 +73,7 @@ namespace Arithmagic.Game.Level
             encounters.NextWave();
 
             // Enemies are dead and encounters are complete
-            if (encounters.AllEncountersComplete() && !battle.GameOver)
+            if (encounters.AllEncountersComplete())
             {
                 battle.GameOver = true;
                 gameOverSignal.Dispatch(true);

@@ -21,11 +21,11 @@ namespace Arithmagic.Game.Model
         {
             // With positiveAndNegative set, the sign is flipped on a fair coin toss, so a getter
             // range of 1..10 yields -10..-1 or 1..10.
-            var num = getter.GetInt();
+            var value = getter.GetInt();
             if (positiveAndNegative && generator.NextDouble(0, 1) < .5)
-                num = -num;
+                value = -value;
 
-            return new LiteralValue(num);
+            return new LiteralValue(value);
         }
     }
 }

@@ -19,12 +19,12 @@ namespace Arithmagic.Game.Model {
 				{ BRATETEC.Operator.Division, 4},
 			};
 
-		public Spell(int id, BRATETEC.Operator op, SpellEffect effect, int val, OwnableReference reference) {
+		public Spell(int id, BRATETEC.Operator op, SpellEffect effect, int value, OwnableReference reference) {
 			Id = id;
 			Operator = op;
 			Effect = effect;
 			Reference = reference;
-			Value = val;
+			Value = value;
 		}
 
 		public OwnableReference Reference {get; private set;}

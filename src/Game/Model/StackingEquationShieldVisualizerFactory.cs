@@ -13,9 +13,9 @@ namespace Arithmagic.Game.Model
 
         public IShieldVisualizer Create(int value)
         {
-            // Every shield requests paths with the same serial value of 1.
-            var serialVar = 1;
-            var generatedPaths = new List<IEnumerable<IEquationElement>>(pathFinder.GeneratePathsFor(value, serialVar));
+            // Every shield requests a single path.
+            var numPaths = 1;
+            var generatedPaths = new List<IEnumerable<IEquationElement>>(pathFinder.GeneratePathsFor(value, numPaths));
             var elements = new List<IEquationElement>();
             for (var i = 0; i < generatedPaths.Count; i++)
             {

@@ -91,13 +91,13 @@ namespace Arithmagic.Game.Model
             {
                 int remainder = 0;
                 var hits = remainingHitPoints;
-                foreach (var spl in spells)
+                foreach (var queuedSpell in spells)
                 {
                     // Replays the whole queue; only the last step's remainder is reported, e.g. 7
                     // then ÷2 gives remainder 1.
-                    var evl = spl.Operator.EvaluateWithRemainder(hits, spl.Value);
-                    hits = evl[0];
-                    remainder = evl[1];
+                    var resultAndRemainder = queuedSpell.Operator.EvaluateWithRemainder(hits, queuedSpell.Value);
+                    hits = resultAndRemainder[0];
+                    remainder = resultAndRemainder[1];
                 }
 
                 return new ShieldHitResult(remainder);

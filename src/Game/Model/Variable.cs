@@ -12,11 +12,11 @@ namespace Arithmagic.Game.Model
         public const string EMPTY_INDICATOR = "_";
 
         private int? filledValue;
-        private readonly LiteralValue val;
+        private readonly LiteralValue original;
 
         public Variable(LiteralValue literal)
         {
-            val = literal;
+            original = literal;
         }
 
         public bool Full
@@ -27,12 +27,12 @@ namespace Arithmagic.Game.Model
         public bool Correct
         {
             // Throws if read before Fill, because Value has no fallback for an empty slot.
-            get { return Value() == val.Value(); }
+            get { return Value() == original.Value(); }
         }
 
         public int OriginalValue()
         {
-            return val.Value();
+            return original.Value();
         }
 
         public int Value()

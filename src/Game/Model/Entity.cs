@@ -104,18 +104,18 @@ namespace Arithmagic.Game.Model
             }
 
             var preventNewShield = false;
-            var healthDecremenet = 0;
+            var healthDecrement = 0;
             IEntityAction entityAction = null;
             switch (shieldUpdate.CurrentShield.status) {
                 case ShieldStatus.ImperfectlyBroken :
                     // Breaking the last shield in any way takes all remaining HP.
                     if (shieldUpdate.NoNewShields) {
-                        healthDecremenet = CurrentHP;
+                        healthDecrement = CurrentHP;
                     }
                     break;
                 case ShieldStatus.PerfectlyBroken :
                     if (shieldUpdate.NoNewShields) {
-                        healthDecremenet = CurrentHP;
+                        healthDecrement = CurrentHP;
                         // A perfect break on the last shield also flags that no new shield should
                         // appear.
                         preventNewShield = true;
@@ -129,10 +129,10 @@ namespace Arithmagic.Game.Model
                     break;
             }
             
-            if (healthDecremenet > 0) {
-                hp.Subtract(healthDecremenet);
+            if (healthDecrement > 0) {
+                hp.Subtract(healthDecrement);
             }
-            var healthUpdate = new HealthUpdate(reference, Id, CurrentHP, MaxHP, healthDecremenet, Dead, preventNewShield, Faction);
+            var healthUpdate = new HealthUpdate(reference, Id, CurrentHP, MaxHP, healthDecrement, Dead, preventNewShield, Faction);
 
             return new FlushSpellResult(healthUpdate, shieldUpdate, entityAction);
         }
@@ -151,10 +151,10 @@ namespace Arithmagic.Game.Model
             return new HealthUpdate(reference, Id, CurrentHP, MaxHP, damage, Dead, criticalHit, Faction);
         }
 
-        public HealthUpdate Heal(int damage)
+        public HealthUpdate Heal(int amount)
         {
-            hp.Add(damage);
-            return new HealthUpdate(reference, Id, CurrentHP, MaxHP, -damage, Dead, false, Faction);
+            hp.Add(amount);
+            return new HealthUpdate(reference, Id, CurrentHP, MaxHP, -amount, Dead, false, Faction);
         }
     }
 }

@@ -22,7 +22,7 @@ namespace Arithmagic.Game.Model
         /// </summary>
         FlushSpellResult FlushSpells(GameState state);
         HealthUpdate Damage(int damage, bool critical);
-        HealthUpdate Heal(int damage);
+        HealthUpdate Heal(int amount);
         /// <summary>
         /// May return null when the entity does nothing this time.
         /// </summary>

@@ -31,7 +31,7 @@ namespace Arithmagic.Game.Model
         /// </summary>
         List<EntityUpdate> UpdateEntities(DateTime time, IEnumerable<ISpell> playerSpells);
         bool PlayerSpawned { get; }
-        int GetNumberOfRemainingEntities(EntityFaction enemy);
-        bool HasEntity(int pickedEntityId);
+        int GetNumberOfRemainingEntities(EntityFaction faction);
+        bool HasEntity(int id);
     }
 }

@@ -17,10 +17,10 @@ namespace Arithmagic.Game.Model
         private ImprovedEquationShield currentShield;
         private bool first;
 
-        public ImprovedEquationShieldGenerator(int numOperands, IRandomValueGetter valueGenerator, EquationPathFinder pathFinder)
+        public ImprovedEquationShieldGenerator(int numOperands, IRandomValueGetter valueGetter, EquationPathFinder pathFinder)
         {
             this.numOperands = numOperands;
-            this.valueGetter = valueGenerator;
+            this.valueGetter = valueGetter;
             this.pathFinder = pathFinder;
             first = true;
         }

@@ -19,7 +19,7 @@ namespace Arithmagic.Game.Model
 
         public IEntityAction GetAction(GameState state)
         {
-            return GenerateAttack(state.playerSpells);
+            return GenerateSpellChange(state.playerSpells);
         }
 
         public bool IsEligibleIn(GameState state)
@@ -27,7 +27,7 @@ namespace Arithmagic.Game.Model
             return new List<ISpell>(state.playerSpells).Count > 0;
         }
 
-        private IEntityAction GenerateAttack(IEnumerable<ISpell> targetSpells)
+        private IEntityAction GenerateSpellChange(IEnumerable<ISpell> targetSpells)
         {
             var spells = new List<ISpell>(targetSpells);
             // Picks up to three spell ids; NUM_BACKUPS is not used here.

@@ -56,9 +56,8 @@ namespace Arithmagic.Game.Model
             }
 
             // The player has no shield generator.
-            var schema = new EntitySchema(id, "Player", "Player", EntityFaction.Player, null,
+            return new EntitySchema(id, "Player", "Player", EntityFaction.Player, null,
                 new HitPoints(numShields, numShields), new EntityAI(), false);
-            return schema;
         }
     }
 }

@@ -81,8 +81,7 @@ namespace Arithmagic.Game.Model
                 elements.Add(new LiteralEquationElement(value));
             }
 
-            var equation = new Equation(elements);
-            return equation;
+            return new Equation(elements);
         }
     }
 }

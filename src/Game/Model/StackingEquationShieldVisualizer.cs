@@ -24,9 +24,7 @@ namespace Arithmagic.Game.Model
             {
                 // Display is rebuilt from tokens on every read, so blank variable slots appear as
                 // empty strings between spaces.
-                var tokens = Tokens;
-                var disp = tokens.Map(token => token.Value).ToArray();
-                return string.Join(" ", disp);
+                return string.Join(" ", Tokens.Map(token => token.Value).ToArray());
             }
         }
 

@@ -112,7 +112,7 @@ namespace Arithmagic.Game.Model
                 return;
             }
 
-            if (!(elements[1] is OperatorEquationElement secondElement) && !(elements[1] is VariableOperatorEquationElement variableOperatorEquationElement))
+            if (!(elements[1] is OperatorEquationElement) && !(elements[1] is VariableOperatorEquationElement))
             {
                 throw new ArgumentException("The second equation element must be an operator.");
             }

@@ -3,7 +3,6 @@ using Arithmagic.Data.Models;
 
 namespace Arithmagic.Game.Model
 {
-    // ***** Interfaces *****
     public interface IAchievementCompleter
     {
         Dictionary<string, PlayerAchievement> ProgressedAchievements { get; }

@@ -28,7 +28,7 @@ namespace Arithmagic.Game
             var selectedId = selectionState.Selected;
             if (selectedId.HasValue)
             {
-                if (selectedId.Value != pickedEntityId || !selectedId.HasValue)
+                if (selectedId.Value != pickedEntityId)
                 {
                     // The old target is told to unhighlight before the state is cleared.
                     selectedSignal.Dispatch(selectedId.Value, false);
@@ -38,7 +38,7 @@ namespace Arithmagic.Game
 
             // Skipped when the picked entity was already selected, so no duplicate select dispatch
             // happens.
-            if (selectedId.GetValueOrDefault() != pickedEntityId || !selectedId.HasValue)
+            if (selectedId != pickedEntityId)
             {
                 selectionState.Select(pickedEntityId);
                 selectedSignal.Dispatch(pickedEntityId, true);

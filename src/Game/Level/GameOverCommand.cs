@@ -84,7 +84,7 @@ namespace Arithmagic.Game.Level
         private FinalResultsViewData CreateFinalResultsViewData()
         {
             List<Achievement> achievements = new List<Achievement>();
-            int maxDamageHitAchievementMax = 0;
+            int perfectsRequired = 0;
             bool levelCompleteAchievementComplete = false;
             // Scans the achievements progressed this game. Only LevelMastery achievements are
             // listed on the results screen.
@@ -99,7 +99,7 @@ namespace Arithmagic.Game.Level
                 {
                     // If several PerfectGame entries exist, the last one seen wins. With none, the
                     // value stays 0.
-                    maxDamageHitAchievementMax = pair.Value.RequirementValue;
+                    perfectsRequired = pair.Value.RequirementValue;
                 }
 
                 if (pair.Value.Type == "LevelComplete")
@@ -115,10 +115,10 @@ namespace Arithmagic.Game.Level
             bool easyModeCompleteFirstTime = CheckIfEasyModeCompleteFirstTime();
             bool grantedCharacterUpgrade = ownableGranter.GrantedOwnables.Any(ownable => !ownable.IsMoney);
             bool hasBeatenFirstLevel = playerAchievements.IsLevelComplete(this.levelInfo.LastTutorialLevel);
-            bool bossMaxHitAchieved = this.levelViewInfo.HasBoss && won && levelCompleteAchievementComplete;
+            bool bossLevelCompleted = this.levelViewInfo.HasBoss && won && levelCompleteAchievementComplete;
             // Any of these counts as a just-finished moment. Rankings and profile are then hidden,
             // and achievements and progress are shown.
-            bool justFinishedGame = featureUnlocker.JustUnlockedFeature || fullGameCompleteFirstTime || easyModeCompleteFirstTime || bossMaxHitAchieved;
+            bool justFinishedGame = featureUnlocker.JustUnlockedFeature || fullGameCompleteFirstTime || easyModeCompleteFirstTime || bossLevelCompleted;
             bool isLastLevel = gameLevel.Reference == this.levelInfo.LastLevel;
 
             bool showAchievements = hasBeatenFirstLevel || justFinishedGame;
@@ -130,7 +130,7 @@ namespace Arithmagic.Game.Level
             // we are showing a hint for
             bool showHint = winLossStreak <= -MAX_LOSS_STREAK_BEFORE_HINT_SHOWN && hasBeatenFirstLevel
                 && !playerAchievements.IsLevelComplete(gameLevel.Reference) && !playerAchievements.IsLevelComplete(levelInfo.ApproximatelyHalfwayLevel);
-            FinalResultsViewData.HintInfo hintInfo = new FinalResultsViewData.HintInfo(showHint, maxDamageHitAchievementMax);
+            FinalResultsViewData.HintInfo hintInfo = new FinalResultsViewData.HintInfo(showHint, perfectsRequired);
               return new FinalResultsViewData(won, viewDataGenerator.Generate(achievements),
                 viewDataGenerator.Generate(ownableGranter.GrantedOwnables), hintInfo, showAchievements, showProgress,
                 showRankings, showProfile);

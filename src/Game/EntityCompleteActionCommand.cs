@@ -58,9 +58,9 @@ namespace Arithmagic.Game
             ISpell spell = null;
             // Targets are tried in order. Only the first one that yields a spell is eaten, so at
             // most one spell is lost per action.
-            foreach (var spellEater in entityAction.TargetIds)
+            foreach (var targetId in entityAction.TargetIds)
             {
-                spell = manaPool.ConsumeSpell(SystemTime.Now, spellEater);
+                spell = manaPool.ConsumeSpell(SystemTime.Now, targetId);
                 if (spell != null)
                 {
                     break;

@@ -154,8 +154,8 @@ namespace Arithmagic.Game.View
             }
 
             // Anima2D meshes sort separately from SpriteRenderers and need their own layer set.
-            Anima2D.SpriteMeshInstance[] mesherisRenderers = character.GetComponentsInChildren<Anima2D.SpriteMeshInstance>(true);
-            foreach (Anima2D.SpriteMeshInstance smr in mesherisRenderers)
+            Anima2D.SpriteMeshInstance[] meshInstances = character.GetComponentsInChildren<Anima2D.SpriteMeshInstance>(true);
+            foreach (Anima2D.SpriteMeshInstance smr in meshInstances)
             {
                 smr.sortingLayerID = path.SpriteLayerId;
             }

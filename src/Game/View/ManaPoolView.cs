@@ -17,17 +17,17 @@ namespace Arithmagic.Game.View
         private List<SpawnPoint> spellContainers = new List<SpawnPoint>();
 
         /// <summary>
-        /// Cuts the containers down to num, destroying any extras from the end, then adds new ones
-        /// up to num. Existing containers keep their indices and names.
+        /// Cuts the containers down to count, destroying any extras from the end, then adds new ones
+        /// up to count. Existing containers keep their indices and names.
         /// </summary>
-        public void PrepopulateContainers(int num)
+        public void PrepopulateContainers(int count)
         {
-            if (num < spellContainers.Count)
+            if (count < spellContainers.Count)
             {
                 var newContainers = new List<SpawnPoint>();
                 for(var i = 0; i < spellContainers.Count; i++)
                 {
-                    if(i < num)
+                    if(i < count)
                     {
                         newContainers.Add(spellContainers[i]);
                     }
@@ -41,13 +41,13 @@ namespace Arithmagic.Game.View
             }
 
             //add in new spawn points
-            for (var id = spellContainers.Count; id < num; id++)
+            for (var id = spellContainers.Count; id < count; id++)
             {
-                var spawnPointGameObject = Instantiate(spellContainerPrefab, container, false);
+                var spellContainer = Instantiate(spellContainerPrefab, container, false);
                 // The name uses the container's index in the list, for example "Spell Container 3"
                 // for the fourth container.
-                spawnPointGameObject.name = "Spell Container " + id;
-                spellContainers.Add(spawnPointGameObject);
+                spellContainer.name = "Spell Container " + id;
+                spellContainers.Add(spellContainer);
             }
         }
 

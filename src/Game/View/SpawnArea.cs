@@ -52,21 +52,21 @@ namespace Arithmagic.Game.View
             }
             else
             {
-                var f = new List<SpawnPoint>();
+                var filtered = new List<SpawnPoint>();
                 foreach (var spawnPoint in spawnPoints)
                 {
                     if (filter(spawnPoint))
                     {
-                        f.Add(spawnPoint);
+                        filtered.Add(spawnPoint);
                     }
                 }
 
-                if (f.Count == 0)
+                if (filtered.Count == 0)
                 {
-                    f = new List<SpawnPoint>(spawnPoints);
+                    filtered = new List<SpawnPoint>(spawnPoints);
                 }
 
-                return f;
+                return filtered;
             }
         }
 

@@ -63,8 +63,7 @@ namespace Arithmagic.Game
             // No view signal is sent when nothing valid dropped.
             if (totalDrops.Count > 0)
             {
-                var arguments = new DropViewData(update.Id, totalDrops.Values);
-                entitySpawnDropsSignal.Dispatch(arguments);
+                entitySpawnDropsSignal.Dispatch(new DropViewData(update.Id, totalDrops.Values));
             }
         } 
         

@@ -127,8 +127,7 @@ namespace Arithmagic.Game.View{
         }
 
         private void SendReachedBattlePosition() {
-            int id = view.EntityId;
-            reachedBattlePositionSignal.Dispatch(id);
+            reachedBattlePositionSignal.Dispatch(view.EntityId);
         }
 
 		/// <summary>

@@ -166,8 +166,7 @@ namespace Arithmagic.Game.View
 
             for (int i = 0; i < modelTokens.Count; i++)
             {
-                IEquationShieldToken token = tokens[i];
-                token.UpdateValue(modelTokens[i]);
+                tokens[i].UpdateValue(modelTokens[i]);
             }
         }
     }

@@ -67,8 +67,7 @@ namespace Arithmagic.Game.View
             if (index >= spellContainers.Count) return null;
             var sp = spellContainers[index];
 
-            var spell = sp.GetComponentInChildren<SpellView>();
-            return spell;
+            return sp.GetComponentInChildren<SpellView>();
         }
 
         /// <summary>

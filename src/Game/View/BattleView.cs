@@ -48,7 +48,7 @@ namespace Arithmagic.Game.View {
         }
 
         private void SpawnEntity(EntityViewSchema schema) { 
-            EntityView view = Instantiate(entityPrefab) as EntityView;
+            EntityView view = Instantiate(entityPrefab);
             BattlePath spawnPoint = GetSpawnPoint(schema.Faction);
 
             view.Initialize(schema, spawnPoint.XScaleMultiplier);

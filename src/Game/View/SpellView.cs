@@ -137,9 +137,9 @@ namespace Arithmagic.Game.View
                 return;
             }
 
-            var lastSpell = storedUpdates.Dequeue();
+            var queuedSpell = storedUpdates.Dequeue();
             var currentSpell = spell;
-            UpdateSpellView(lastSpell);
+            UpdateSpellView(queuedSpell);
             // The view shows the dequeued spell, but the current one stays the last replace's.
             spell = currentSpell;
 

@@ -685,12 +685,12 @@ namespace Arithmagic.Data {
         }
 
         /// <summary>
-        /// Builds an attack spell chance. Here w is the weight passed to SpellChance, min and max
+        /// Builds an attack spell chance. Here weight is passed to SpellChance, min and max
         /// bound the rolled value, and limit defaults to 0. For example, AtkSpell("-", 4, 1, 5)
         /// gives a weight-4 subtraction spell with a value from 1 to 5.
         /// </summary>
-        private SpellChance AtkSpell(string op, int w, int min, int max, int limit = 0) {
-            return new SpellChance("Attack", op, w, DynamicRange(min, max), limit);
+        private SpellChance AtkSpell(string op, int weight, int min, int max, int limit = 0) {
+            return new SpellChance("Attack", op, weight, DynamicRange(min, max), limit);
         }
 
         /// <summary>

@@ -732,14 +732,14 @@ namespace Arithmagic.Data
         }
 
         /// <summary>
-        /// Shorthand for a weighted attack spell. w is the relative weight, and min and max give
+        /// Shorthand for a weighted attack spell. weight is the relative weight, and min and max give
         /// the value range. For example, AtkSpell("-", 4, 1, 5) adds a subtraction spell at weight
         /// 4 with a value between 1 and 5. limit defaults to 0 and is passed straight to
         /// SpellChance.
         /// </summary>
-        private SpellChance AtkSpell(string op, int w, int min, int max, int limit = 0)
+        private SpellChance AtkSpell(string op, int weight, int min, int max, int limit = 0)
         {
-            return new SpellChance("Attack", op, w, DynamicRange(min, max), limit);
+            return new SpellChance("Attack", op, weight, DynamicRange(min, max), limit);
         }
 
         /// <summary>

@@ -10,7 +10,7 @@ namespace Arithmagic.Data {
 	/// </summary>
 	public class CodeReferenceDataStore : IReferenceDataStore {
 
-		private CodeNormalEnemyDataStore enemies;
+		private CodeNormalEnemyDataStore normalEnemies;
 		private CodeEasyEnemyDataStore easyEnemies;
 		private CodeNormalLevelDataStore normalLevels;
 		private CodeEasyLevelDataStore easyLevels;
@@ -77,7 +77,7 @@ namespace Arithmagic.Data {
 		/// </summary>
 		public Enemy[] Enemies {
 			get {
-				var enemies = new List<Enemy>(this.enemies.All);
+				var enemies = new List<Enemy>(this.normalEnemies.All);
 
 				enemies.AddRange(easyEnemies.All);
 
@@ -91,7 +91,7 @@ namespace Arithmagic.Data {
 		/// </summary>
 		public EnemyDrop[] EnemyDrops {
 			get {
-				return enemies.AllDrops;
+				return normalEnemies.AllDrops;
 			}
 		}
 
@@ -356,9 +356,9 @@ namespace Arithmagic.Data {
 		/// the concatenation order used by the properties above.
 		/// </summary>
 		public void Load() {
-			enemies = new CodeNormalEnemyDataStore();
+			normalEnemies = new CodeNormalEnemyDataStore();
 			easyEnemies = new CodeEasyEnemyDataStore();
-			normalLevels = new CodeNormalLevelDataStore(enemies);
+			normalLevels = new CodeNormalLevelDataStore(normalEnemies);
 			easyLevels = new CodeEasyLevelDataStore(easyEnemies);
 
 			levelDataStores = new CodeLevelDataStore[] {

@@ -14,15 +14,15 @@ namespace Arithmagic.Data {
 		/// unknown reference yields an empty list.
 		/// </summary>
 		public IList<EnemyDrop> Get(string reference) {
-			var enemiesWithReference = new List<EnemyDrop>();
+			var dropsForEnemy = new List<EnemyDrop>();
 
 			foreach (var enemyDrop in enemyDrops) {
 				if (enemyDrop.EnemyReference == reference) {
-					enemiesWithReference.Add(enemyDrop);
+					dropsForEnemy.Add(enemyDrop);
 				}
 			}
 
-			return enemiesWithReference;
+			return dropsForEnemy;
 		}
 	}
 }

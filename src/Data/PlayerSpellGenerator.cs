@@ -78,13 +78,13 @@ namespace Arithmagic.Data
             var availableChances = new Dictionary<OwnableReference, int>();
             for (var i = 0; i < chances.Count; ++i)
             {
-                var kv = chances[i];
+                var spell = chances[i];
                 // A reference that has not been drawn yet counts as zero used.
                 var used = 0;
-                this.used.TryGetValue(kv.ReferenceEnum, out used);
+                this.used.TryGetValue(spell.ReferenceEnum, out used);
                 // Duplicate references in the list overwrite each other, so the last entry's
                 // quantity wins.
-                availableChances[kv.ReferenceEnum] = kv.QuantityInUse - used;
+                availableChances[spell.ReferenceEnum] = spell.QuantityInUse - used;
             }
             return availableChances;
         }

@@ -54,8 +54,8 @@ namespace Arithmagic.Model
             GameLevel level = gameLevelData.Get(gameLevelReference);
             if (level == null) { return false; }
 
-            foreach (string kvp in level.Encounters) {
-                Encounter encounter = encounterData.Get(kvp);
+            foreach (string encounterReference in level.Encounters) {
+                Encounter encounter = encounterData.Get(encounterReference);
                 foreach (EncounterWave wave in encounter.Waves)
                 {
                     foreach (string enemyKey in wave.Enemies)

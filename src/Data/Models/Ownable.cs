@@ -40,8 +40,8 @@ namespace Arithmagic.Data.Models
         /// Copies the identity of another ownable with a new quantity; this parses the source's
         /// strings if they are not cached yet.
         /// </summary>
-        public Ownable(Ownable reference, int newQuantity) 
-            : this(reference.ReferenceEnum, reference.TypeEnum, newQuantity) { }
+        public Ownable(Ownable ownable, int newQuantity) 
+            : this(ownable.ReferenceEnum, ownable.TypeEnum, newQuantity) { }
 
         public OwnableKey Key { get { return new OwnableKey(ReferenceEnum, TypeEnum); } }
 

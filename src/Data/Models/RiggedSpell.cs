@@ -9,11 +9,11 @@ namespace Arithmagic.Data.Models
 		public string Type;
 		public int Value;
 
-		public RiggedSpell(string op, string type, int val)
+		public RiggedSpell(string op, string type, int value)
 		{
 			this.Operator = op;
 			this.Type = type;
-			this.Value = val;
+			this.Value = value;
 		}
 
 		/// <summary>

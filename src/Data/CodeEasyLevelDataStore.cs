@@ -680,8 +680,7 @@ namespace Arithmagic.Data {
         /// non-null. A wave with no enemies becomes an empty string array.
         /// </summary>
         private EncounterWave Wave(params Enemy[] enemies) {
-            string[] a = enemies.Map(e => e.Reference).ToArray();
-            return new EncounterWave(a);
+            return new EncounterWave(enemies.Map(e => e.Reference).ToArray());
         }
 
         /// <summary>

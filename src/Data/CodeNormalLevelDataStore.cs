@@ -727,8 +727,7 @@ namespace Arithmagic.Data
         /// yields a repeated reference each time.
         /// </summary>
         private EncounterWave Wave(params Enemy[] enemies){
-            var referencesArr = enemies.Map(e => e.Reference).ToArray();
-            return new EncounterWave(referencesArr);
+            return new EncounterWave(enemies.Map(e => e.Reference).ToArray());
         }
 
         /// <summary>

@@ -30,8 +30,7 @@ namespace Arithmagic.Data {
 		public IEnumerable<GameLevel> All(GameDifficulty difficulty) {
 			// Where comes from System.Linq, which needs a using directive in this file. The query
 			// is lazy and reruns on each enumeration.
-			IEnumerable<GameLevel> matchingLevels = levels.Where(level => level.Difficulty == difficulty);
-			return matchingLevels;
+			return levels.Where(level => level.Difficulty == difficulty);
 		}
 
 		/// <summary>

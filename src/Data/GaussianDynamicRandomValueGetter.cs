@@ -38,9 +38,7 @@ namespace Arithmagic.Data
             var v = 1.0 - this.random.NextDouble();
             // Box-Muller transform: z is a standard normal sample with mean 0 and deviation 1.
             var z = Math.Sqrt(-2.0 * Math.Log(u)) * Math.Sin(2.0 * Math.PI * v);
-            var v1 = this.mean + this.standardDeviation * z;
-            
-            float x = (float)v1;
+            float x = (float)(this.mean + this.standardDeviation * z);
 
             // Clamping can shift the real average away from the mean that Average reports when the
             // range is lopsided.

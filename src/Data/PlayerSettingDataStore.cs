@@ -38,8 +38,7 @@ namespace Arithmagic.Data
 
         public string Get(SettingKey key)
         {
-            var playerSetting = GetOrCreate(key);
-            return playerSetting.Value;
+            return GetOrCreate(key).Value;
         }
 
         /// <summary>

@@ -37,8 +37,7 @@ namespace Arithmagic.Data.Serialization
         /// </summary>
         public void Serialize(object obj)
         {
-            var str = JsonUtility.ToJson(obj);
-            PlayerPrefs.SetString(Key, str);
+            PlayerPrefs.SetString(Key, JsonUtility.ToJson(obj));
         }
 
         /// <summary>
@@ -50,8 +49,7 @@ namespace Arithmagic.Data.Serialization
             if(!PlayerPrefs.HasKey(Key)){
                 return default(T);
             }
-            var str = PlayerPrefs.GetString(Key);
-            return JsonUtility.FromJson<T>(str);
+            return JsonUtility.FromJson<T>(PlayerPrefs.GetString(Key));
         }
     }
 }

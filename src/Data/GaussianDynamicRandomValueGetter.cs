@@ -42,7 +42,7 @@ namespace Arithmagic.Data
 
             // Clamping can shift the real average away from the mean that Average reports when the
             // range is lopsided.
-            return (float)Math.Min(this.maximum, Math.Max(this.minimum, x));
+            return Math.Min(this.maximum, Math.Max(this.minimum, x));
         }
 
         public int GetInt()

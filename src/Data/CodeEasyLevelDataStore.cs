@@ -680,17 +680,16 @@ namespace Arithmagic.Data {
         /// non-null. A wave with no enemies becomes an empty string array.
         /// </summary>
         private EncounterWave Wave(params Enemy[] enemies) {
-            string[] a = enemies.Map(e => e.Reference).ToArray();
-            return new EncounterWave(a);
+            return new EncounterWave(enemies.Map(e => e.Reference).ToArray());
         }
 
         /// <summary>
-        /// Builds an attack spell chance. Here w is the weight passed to SpellChance, min and max
+        /// Builds an attack spell chance. Here weight is passed to SpellChance, min and max
         /// bound the rolled value, and limit defaults to 0. For example, AtkSpell("-", 4, 1, 5)
         /// gives a weight-4 subtraction spell with a value from 1 to 5.
         /// </summary>
-        private SpellChance AtkSpell(string op, int w, int min, int max, int limit = 0) {
-            return new SpellChance("Attack", op, w, DynamicRange(min, max), limit);
+        private SpellChance AtkSpell(string op, int weight, int min, int max, int limit = 0) {
+            return new SpellChance("Attack", op, weight, DynamicRange(min, max), limit);
         }
 
         /// <summary>

@@ -82,14 +82,14 @@ namespace Arithmagic.WorldMap
 			// Relax and challenge modes each track their own last animated index, so switching
 			// mode can replay the unlock animation.
 			var defeatedSettingKey = gameDifficulty == GameDifficulty.Relax ? SettingKey.LastBossLevelDefeatedRelaxMode : SettingKey.LastBossLevelDefeatedChallengeMode;
-			int savedChallengeLevel = playerSettings.GetInt(defeatedSettingKey);
+			int lastAnimatedIndex = playerSettings.GetInt(defeatedSettingKey);
 
 			if (controlsUpdate)
 			{
 				view.SetSelectedLevel(levelToSelect);
 				ShowNewControlsMessage(view);
 			}
-			else if (savedChallengeLevel < indexOfLastBeatLevel && defeatedBoss && indexOfLastBeatLevel < levelViewData.Count-1)
+			else if (lastAnimatedIndex < indexOfLastBeatLevel && defeatedBoss && indexOfLastBeatLevel < levelViewData.Count-1)
 			{
 				// This branch selects the level itself, with a delay, so it does not call
 				// SetSelectedLevel directly.
@@ -137,7 +137,7 @@ namespace Arithmagic.WorldMap
 			// Saved before the message is shown, so closing it without choosing still stops it
 			// from showing again.
 			playerSettings.Set(SettingKey.HasSeenUpdatedControlsMessage, true);
-            UnityAction changeDifficultyAction = delegate
+            UnityAction playFirstLevelAction = delegate
             {
                 playSignal.Dispatch(levelInfo.FirstLevel);
             };
@@ -145,7 +145,7 @@ namespace Arithmagic.WorldMap
 				"I think that the new controls feel really good, and I hope you do too!" +
 				"\n\n<b>Summary:</b>\nDrag and drop to cast\nTap to flip\nDrag and drop to combine" +
 				"\n\nPlease play levels 1-5 by clicking the button below in order to get familiar with them.",
-            "Play Now", "I'll Figure it Out Myself", changeDifficultyAction);
+            "Play Now", "I'll Figure it Out Myself", playFirstLevelAction);
 		}
 
 		private void AnimateNewLevelUnlocks(int indexOfLastBeatLevel, SettingKey defeatedSettingKey, WorldMapView view,

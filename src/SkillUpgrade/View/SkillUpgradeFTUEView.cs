@@ -36,8 +36,8 @@ namespace Arithmagic.SkillUpgrade.View
             {
                 ftueText.text = "Click the upgrade button to increase your health by using a skill point!";
                 var healthPurchase = FindObjectsOfType<PurchaseView>().First(p => p.Upgrade.Reference == OwnableReference.Health);
-                var parent = healthPurchase.BuyButton;
-                currentHighlights.Add(new Reparent(parent, parent.parent, highlightContainer, new Point(parent, pointerPrefab)));
+                var buyButton = healthPurchase.BuyButton;
+                currentHighlights.Add(new Reparent(buyButton, buyButton.parent, highlightContainer, new Point(buyButton, pointerPrefab)));
                 currentHighlights.Add(new Reparent(skillPointContainer, skillPointContainer.parent, highlightContainer, null));
 
                 currentHighlights.ForEach(h => h.Apply());
@@ -48,10 +48,10 @@ namespace Arithmagic.SkillUpgrade.View
 
 		public void NextStep(Arithmagic.Common.PurchaseViewData viewData)
 		{
-            Step2HighlightSaveButton();
+            Step2HighlightTotalValue();
 		}
 
-        private void Step2HighlightSaveButton()
+        private void Step2HighlightTotalValue()
         {
             ftueText.text = "Now your health is higher! You'll need it for the coming levels.";
             // Revert before Clear, so the button and counter go back to their original parents;

@@ -23,7 +23,7 @@ namespace Arithmagic.SkillUpgrade.View
         public override void Initialize(PurchaseViewData data)
         {
             float unupgradedStunDuration = data.UnupgradedValue;
-            float runeDamageReference = data.ReferenceValue;
+            float stunDurationReference = data.ReferenceValue;
 
             // The total is divided by the unupgraded duration, so with no upgrades bought it reads
             // 1.
@@ -34,7 +34,7 @@ namespace Arithmagic.SkillUpgrade.View
                 // The upgrade amount is divided by ReferenceValue, not by the unupgraded duration
                 // used for the total, so both figures share a scale only when those two values
                 // match.
-                float upgradedAmount = Mathf.Abs(data.NextValue / runeDamageReference);
+                float upgradedAmount = Mathf.Abs(data.NextValue / stunDurationReference);
                 additionalValue.gameObject.SetActive(true);
                 additionalValue.SetValue("+", upgradedAmount);
             }

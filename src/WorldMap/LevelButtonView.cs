@@ -52,7 +52,7 @@ namespace Arithmagic.WorldMap
             levelAnimator.SetBool(LAST_UNLOCKED_BOOL, levelViewData.LastUnlocked);
             // The tween is created before the scale is set, so later changes animate while this
             // first one is immediate.
-            scaleTween = new SingleTween(gameObject, val => { transform.localScale = Vector3.one * val; }, tweenTime: scaleTweenDuration);
+            scaleTween = new SingleTween(gameObject, scale => { transform.localScale = Vector3.one * scale; }, tweenTime: scaleTweenDuration);
             //I want to do this immediately
             transform.localScale = levelViewData.Visible ? Vector3.one : Vector3.zero;
 

@@ -183,13 +183,13 @@ namespace Arithmagic.WorldMap
 		private string FindHighestLevelBeat()
 		{
 			var orderedLevels = levelInfo.AllInOrder();
-			string loc = null;
+			string highest = null;
             foreach (var lvl in orderedLevels)
             {
 				if (!playerAchievements.IsLevelComplete(lvl.Reference)) break;
-                loc = lvl.Reference;
+                highest = lvl.Reference;
 			}
-            return loc;
+            return highest;
         }
     }
 }

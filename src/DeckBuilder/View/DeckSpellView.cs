@@ -25,8 +25,8 @@ namespace Arithmagic.DeckBuilder.View {
       Object.Instantiate(spellIconViews.Get(reference), transform, false);
       // Collected after the icon is instantiated so the icon's own images are tinted too.
       images = GetComponentsInChildren<Image>();
-      colorTween = new SingleTween(gameObject, val => {
-        Color color = Color.Lerp(Color.white, unhighlightedColor, val);
+      colorTween = new SingleTween(gameObject, unhighlightAmount => {
+        Color color = Color.Lerp(Color.white, unhighlightedColor, unhighlightAmount);
 
         for (int i = 0; i < images.Length; ++i) {
           images[i].color = color;

@@ -21,8 +21,8 @@ namespace Arithmagic.DeckBuilder.View {
       signal.RemoveListener(OnShowSpellInfo);
     }
 
-    private void OnShowSpellInfo(Data.Models.Spell spell, GameObject obj) {
-      view.ShowInfoForSpell(spell, obj);
+    private void OnShowSpellInfo(Data.Models.Spell spell, GameObject toHighlight) {
+      view.ShowInfoForSpell(spell, toHighlight);
     }
   }
 }

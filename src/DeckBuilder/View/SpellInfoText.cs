@@ -50,20 +50,20 @@ namespace Arithmagic.DeckBuilder.View {
     }
 
     private string FormatDistribution() {
-      string str;
+      string distribution;
 
       // Anything other than GaussianDynamicRandom is shown as uniform, matching the chart setup in
       // SpellInfoView.
       switch (spell.Values.Weighting) {
         case Data.Models.Weighting.GaussianDynamicRandom:
-          str = "gaussian";
+          distribution = "gaussian";
           break;
         default:
-          str = "uniform";
+          distribution = "uniform";
           break;
       }
 
-      return $"distribution {str.Color(distributionTypeColor)}";
+      return $"distribution {distribution.Color(distributionTypeColor)}";
     }
 
     private string FormatValueRange() {

@@ -20,8 +20,7 @@ namespace Arithmagic.WorldMap
         {
             FeatureLockStatus status;
             statuses.TryGetValue(feature, out status);
-            var trueLocked = status == FeatureLockStatus.Locked;
-            animator.SetBool(lockedBool, trueLocked);
+            animator.SetBool(lockedBool, status == FeatureLockStatus.Locked);
         }
     }
 }

@@ -117,8 +117,7 @@ namespace Arithmagic.DeckBuilder.View {
     }
 
     public void ToggleShopMode() {
-      bool newShopModeState = !InShopMode;
-      ToggleShop(newShopModeState);
+      ToggleShop(!InShopMode);
     }
 
     private void ToggleShop(bool newShopModeState) {

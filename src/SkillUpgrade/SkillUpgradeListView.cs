@@ -24,13 +24,10 @@ namespace Arithmagic.SkillUpgrade
             // instead of adding to it; an empty sequence leaves the list empty.
             viewPrefabber.DestroyAllObjects();
 
-            using (var e = viewData.GetEnumerator())
+            foreach (var purchaseData in viewData)
             {
-                while (e.MoveNext())
-                {
-                    // Rows are created in the order the sequence gives them.
-                    viewPrefabber.InstantiateOneOfMany<PurchaseView>().Initialize(e.Current);
-                }
+                // Rows are created in the order the sequence gives them.
+                viewPrefabber.InstantiateOneOfMany<PurchaseView>().Initialize(purchaseData);
             }
         }
 

@@ -17,10 +17,6 @@ namespace Arithmagic
     /// </summary>
     public class InitializeSingletonsCommand : Command 
     {
-        public InitializeSingletonsCommand()
-        {
-        }
-
         public override void Execute()
         {
             GameManager.Initialize(false);

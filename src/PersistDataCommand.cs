@@ -10,10 +10,6 @@ namespace Arithmagic
     /// </summary>
     public class PersistDataCommand : Command 
     { 
-        public PersistDataCommand()
-        {
-        }
-
         public override void Execute()
         {
             GameManager.SaveAllData();

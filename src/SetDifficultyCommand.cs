@@ -16,10 +16,6 @@ namespace Arithmagic
     /// </summary>
     public class SetDifficultyCommand : Command
 	{
-        public SetDifficultyCommand() : base()
-        {
-        }
-
         [Inject]
         public int difficultyInt { get; set; }
 

@@ -10,10 +10,6 @@ namespace Arithmagic
     /// </summary>
     public class SetVolumeCommand : Command
 	{
-        public SetVolumeCommand()
-        {
-        }
-
         [Inject]
         public SettingKey parameterName { get; set; }
 

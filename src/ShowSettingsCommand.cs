@@ -10,9 +10,6 @@ namespace Arithmagic
     /// </summary>
     public class ShowSettingsCommand : Command 
     {
-        public ShowSettingsCommand()
-        { }
-
         [Inject]
         public ShowSettingsSignal showSettingsSignal { get; set; }
 

@@ -104,7 +104,7 @@ namespace Arithmagic.View
             playerSettingsData.Set(SettingKey.LastPlayedLevelReference, reference);
             WorldMapView worldMapView = UnityEngine.Object.FindObjectOfType<WorldMapView>();
             // The Unity object truthiness check also covers a destroyed WorldMapView.
-            if ((bool)worldMapView)
+            if (worldMapView)
             {
                 worldMapView.ResetLevels(viewDataGenerator.GenerateLevelViewData());
             }
@@ -142,7 +142,7 @@ namespace Arithmagic.View
             }
             playerSettingsData.Set(SettingKey.LastPlayedLevelReference, lastUnlocked);
             WorldMapView worldMapView = UnityEngine.Object.FindObjectOfType<WorldMapView>();
-            if ((bool)worldMapView)
+            if (worldMapView)
             {
                 worldMapView.ResetLevels(viewDataGenerator.GenerateLevelViewData());
             }

@@ -21,7 +21,7 @@ public class GameManager : MonoBehaviour, IDataStoreOwner
 	public IEnemyDropDataStore EnemyDropDataStore { get; private set; }
 	public IViewMappingDataStore ViewMappingDataStore { get; private set; }
 	public IAchievementDataStore AchievementDataStore { get; private set; }
-	public IPurchaseDataStore PurchaseDataDataStore { get; private set; }
+	public IPurchaseDataStore PurchaseDataStore { get; private set; }
 	public IReferenceDataStore ReferenceDataStore { get; private set; }
 	public IPlayerAchievementDataStore PlayerAchievementDataStore { get; private set; }
 	public IPlayerOwnedDataStore PlayerOwnedDataStore { get; private set; }
@@ -116,7 +116,7 @@ public class GameManager : MonoBehaviour, IDataStoreOwner
 		AchievementDataStore = achievements;
 		var purchases = new PurchaseDataStore();
 		purchases.Load(reference.Purchases);
-		PurchaseDataDataStore = purchases;
+		PurchaseDataStore = purchases;
 
 		var serializers = new PlayerPrefSerializerFactory();
 		var playerAchievements = new PlayerAchievementDataStore(serializers);

@@ -15,7 +15,7 @@ public interface IDataStoreOwner
 	Arithmagic.Data.IEnemyDropDataStore EnemyDropDataStore { get; }
     Arithmagic.Data.IViewMappingDataStore ViewMappingDataStore { get; }
     Arithmagic.Data.IAchievementDataStore AchievementDataStore { get; }
-    Arithmagic.Data.IPurchaseDataStore PurchaseDataDataStore { get; }
+    Arithmagic.Data.IPurchaseDataStore PurchaseDataStore { get; }
     Arithmagic.Data.IReferenceDataStore ReferenceDataStore { get; }
 	Arithmagic.Data.IPlayerAchievementDataStore PlayerAchievementDataStore { get; }
 	Arithmagic.Data.IPlayerOwnedDataStore PlayerOwnedDataStore { get; }

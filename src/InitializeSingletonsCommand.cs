@@ -32,7 +32,7 @@ namespace Arithmagic
             injectionBinder.Bind<IGameLevelDataStore>().ToValue(storeOwner.GameLevelDataStore).ToSingleton();
             injectionBinder.Bind<IViewMappingDataStore>().ToValue(storeOwner.ViewMappingDataStore).ToSingleton();
             injectionBinder.Bind<IAchievementDataStore>().ToValue(storeOwner.AchievementDataStore).ToSingleton();
-            injectionBinder.Bind<IPurchaseDataStore>().ToValue(storeOwner.PurchaseDataDataStore).ToSingleton();
+            injectionBinder.Bind<IPurchaseDataStore>().ToValue(storeOwner.PurchaseDataStore).ToSingleton();
             injectionBinder.Bind<ISpellDataStore>().ToValue(storeOwner.SpellDataStore).ToSingleton();
             
             injectionBinder.Bind<IPlayerAchievementDataStore>().ToValue(storeOwner.PlayerAchievementDataStore).ToSingleton();

@@ -9,37 +9,37 @@ public static class Log
 {
 	private static bool enabled = false;
 	
-	public static void Debug(object message, UnityEngine.Object obj = null)
+	public static void Debug(object message, UnityEngine.Object context = null)
 	{
-		Write(message, "red", obj);
+		Write(message, "red", context);
 	}
 
-	public static void Warning(object message, UnityEngine.Object obj = null)
+	public static void Warning(object message, UnityEngine.Object context = null)
 	{
-		UnityEngine.Debug.LogWarning(message, obj);
+		UnityEngine.Debug.LogWarning(message, context);
 	}
 
-	public static void Error(object message, UnityEngine.Object obj = null)
+	public static void Error(object message, UnityEngine.Object context = null)
 	{
-		Write(message, "red", obj);
+		Write(message, "red", context);
 	}
 
-	public static void Controller(object message, UnityEngine.Object obj = null)
+	public static void Controller(object message, UnityEngine.Object context = null)
 	{
-		Write(message, "green", obj);
+		Write(message, "green", context);
 	}
 
-	public static void Logic(object message, UnityEngine.Object obj = null)
+	public static void Logic(object message, UnityEngine.Object context = null)
 	{
-		Write(message, "#007A74", obj); // Dark Cyan
+		Write(message, "#007A74", context); // Dark Cyan
 	}
 
-	public static void View(object message, UnityEngine.Object obj = null)
+	public static void View(object message, UnityEngine.Object context = null)
 	{
-		Write(message, "magenta", obj);
+		Write(message, "magenta", context);
 	}
 
-	private static void Write(object message, string colour, UnityEngine.Object obj)
+	private static void Write(object message, string colour, UnityEngine.Object context)
 	{
 		if (!enabled)
 		{
@@ -58,8 +58,8 @@ public static class Log
 			string stackRecordToFormat = splitStack[3];
 			int startOfMethod = stackRecordToFormat.IndexOf("at") + 3;
 			int endOfMethodName = stackRecordToFormat.IndexOf('(');
-			string className = stackRecordToFormat.Substring(startOfMethod, endOfMethodName - startOfMethod);
-			string[] parts = className.Split(new [] {'.'}, StringSplitOptions.RemoveEmptyEntries);
+			string methodPath = stackRecordToFormat.Substring(startOfMethod, endOfMethodName - startOfMethod);
+			string[] parts = methodPath.Split(new [] {'.'}, StringSplitOptions.RemoveEmptyEntries);
 			
 			if (parts.Length > 1)
 			{
@@ -67,7 +67,7 @@ public static class Log
 			}
 		}
 
-		UnityEngine.Debug.Log(FormatColour(formattedStack + message, colour), obj);
+		UnityEngine.Debug.Log(FormatColour(formattedStack + message, colour), context);
 	}
 
 	private static string FormatColour(object message, string colour)

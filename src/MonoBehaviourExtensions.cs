@@ -3,14 +3,14 @@ using UnityEngine;
 
 public static class MonoBehaviourExtensions
 {
-	public static T GetOrAddComponent<T>(this GameObject obj) where T : Component
+	public static T GetOrAddComponent<T>(this GameObject gameObject) where T : Component
 	{
-		var t = obj.GetComponent<T>();
+		var component = gameObject.GetComponent<T>();
 		
-		if (t == null) {
-			 return obj.AddComponent<T>();
+		if (component == null) {
+			 return gameObject.AddComponent<T>();
 		} else {
-			return t;
+			return component;
 		}
 	}
 

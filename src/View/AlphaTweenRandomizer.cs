@@ -61,12 +61,12 @@ namespace Arithmagic.View
             transparentColor = originalColor;
             transparentColor.a = 0f;
 
-            tween = new SingleTween(gameObject, (float val) => {
+            tween = new SingleTween(gameObject, (float alpha) => {
                 for (int i = 0; i < spriteRenderers.Length; i++)
                 {
                     // The alpha value is a lerp from fully transparent to originalColor, so 0.5
                     // gives half of originalColor's alpha.
-                    spriteRenderers[i].color = Color.Lerp(transparentColor, originalColor, val);
+                    spriteRenderers[i].color = Color.Lerp(transparentColor, originalColor, alpha);
                 }
             }, tweenDuration);
             tween.SetValue(maxAlpha);

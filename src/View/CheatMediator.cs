@@ -124,10 +124,10 @@ namespace Arithmagic.View
                 if (item.Order <= lastLevelToBeUnlocked.Order)
                 {
                     IEnumerable<Achievement> all = achievementData.Get("GameLevel", item.Reference, "LevelComplete");
-                    foreach (Achievement allAchievement in all)
+                    foreach (Achievement achievement in all)
                     {
-                        playerAchievementData.Get(allAchievement).MarkComplete();
-                        Ownable[] rewards = allAchievement.Rewards ?? new Ownable[0];
+                        playerAchievementData.Get(achievement).MarkComplete();
+                        Ownable[] rewards = achievement.Rewards ?? new Ownable[0];
                         foreach (Ownable ownable in rewards)
                         {
                             ownableGranter.Grant(ownable);

@@ -76,8 +76,7 @@ namespace Arithmagic
         {
             SettingKey key = GetSettingKey(feature);
             // A feature with no stored value reads as status 0.
-            FeatureLockStatus status = (FeatureLockStatus)settings.GetInt(key, 0);
-            return status;
+            return (FeatureLockStatus)settings.GetInt(key, 0);
         }
 
         public void SetStatus(Feature feature, FeatureLockStatus status)

@@ -17,10 +17,6 @@ namespace Arithmagic
     /// </summary>
     public class InitializeSingletonsCommand : Command 
     {
-        public InitializeSingletonsCommand()
-        {
-        }
-
         public override void Execute()
         {
             GameManager.Initialize(false);
@@ -36,7 +32,7 @@ namespace Arithmagic
             injectionBinder.Bind<IGameLevelDataStore>().ToValue(storeOwner.GameLevelDataStore).ToSingleton();
             injectionBinder.Bind<IViewMappingDataStore>().ToValue(storeOwner.ViewMappingDataStore).ToSingleton();
             injectionBinder.Bind<IAchievementDataStore>().ToValue(storeOwner.AchievementDataStore).ToSingleton();
-            injectionBinder.Bind<IPurchaseDataStore>().ToValue(storeOwner.PurchaseDataDataStore).ToSingleton();
+            injectionBinder.Bind<IPurchaseDataStore>().ToValue(storeOwner.PurchaseDataStore).ToSingleton();
             injectionBinder.Bind<ISpellDataStore>().ToValue(storeOwner.SpellDataStore).ToSingleton();
             
             injectionBinder.Bind<IPlayerAchievementDataStore>().ToValue(storeOwner.PlayerAchievementDataStore).ToSingleton();

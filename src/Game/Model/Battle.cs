@@ -11,10 +11,6 @@ namespace Arithmagic.Game.Model
     {
         private Dictionary<int, IEntity> entities = new Dictionary<int, IEntity>();
 
-        public Battle()
-        {
-        }
-
         public bool GameOver { get; set; }
 
         public bool IsPlayer(int id)

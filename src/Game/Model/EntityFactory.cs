@@ -10,10 +10,6 @@ namespace Arithmagic.Game.Model
     {
         private int lastEntityId = 1;
 
-        public EntityFactory()
-        {
-        }
-
         [Inject]
         public IEnemyDataStore enemyDataStore { get; set; }
 

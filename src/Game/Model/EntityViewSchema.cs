@@ -6,10 +6,6 @@ namespace Arithmagic.Game.Model
     /// </summary>
     public class EntityViewSchema
     {
-        public EntityViewSchema()
-        {
-        }
-
         public int Id { get; set; }
 
         public int ShieldId { get; set; }

@@ -4,10 +4,6 @@ namespace Arithmagic.Game.Model
 {
     public class NullShieldVisualizer : IShieldVisualizer
     {
-        public NullShieldVisualizer()
-        {
-        }
-
         public string Display
         {
             get { return string.Empty; }

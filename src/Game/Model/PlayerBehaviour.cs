@@ -7,9 +7,6 @@ namespace Arithmagic.Game.Model
 	/// </summary>
 	public class PlayerBehaviour : IEntityBehaviour
 	{
-		public PlayerBehaviour() {
-		}
-		
 		public IEntityAction GetAction(GameState state) {
 			return null;
 		}

@@ -28,8 +28,7 @@ namespace Arithmagic.Data {
 		/// </summary>
 		/// <param name="difficulty">The game difficulty to filter on.</param>
 		public IEnumerable<GameLevel> All(GameDifficulty difficulty) {
-			// Where comes from System.Linq, which needs a using directive in this file. The query
-			// is lazy and reruns on each enumeration.
+			// Where is the project's own (ListExtensions), which builds the list right away.
 			return levels.Where(level => level.Difficulty == difficulty);
 		}
 

@@ -56,9 +56,9 @@ namespace Arithmagic.WorldMap
 			view.Init(featureUnlocker.AllStatuses, soundOptions, levelViewData, viewDataGenerator.GenerateDifficultyViewData());
 
 			//FTUE
-			WorldMapFTUEView FTUEView = GameObject.FindObjectsOfType<WorldMapFTUEView>()[0];
+			WorldMapFTUEView ftueView = GameObject.FindObjectsOfType<WorldMapFTUEView>()[0];
 			// Hidden by default; only the two feature tutorial branches show it again.
-			FTUEView.gameObject.SetActive(false);
+			ftueView.gameObject.SetActive(false);
 
 			//Check for easy mode completion
 			bool completedGame = playerAchievements.IsLevelComplete(levelInfo.LastLevel);
@@ -109,13 +109,13 @@ namespace Arithmagic.WorldMap
 			}
 			else if (featureUnlocker.GetStatus(Feature.SkillUpgrades) == FeatureLockStatus.JustUnlocked)
 			{
-				FTUEView.Show();
-				FTUEView.HighlightSkillUpgradeButton();
+				ftueView.Show();
+				ftueView.HighlightSkillUpgradeButton();
 			}
 			else if (featureUnlocker.GetStatus(Feature.SpellBook) == FeatureLockStatus.JustUnlocked)
 			{
-				FTUEView.Show();
-				FTUEView.HighlightSpellBookButton();
+				ftueView.Show();
+				ftueView.HighlightSpellBookButton();
 			}
 			else if (reviewPrompt.EligibleForPrompt)
 			{

@@ -106,7 +106,7 @@ namespace Arithmagic.Game.View
             {
                 setNewTokens = true;
             }
-            else if (modelTokens.Count == tokens.Count)
+            else
             {
                 for (int i = 0; i < modelTokens.Count; i++)
                 {
